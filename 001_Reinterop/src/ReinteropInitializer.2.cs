@@ -720,5 +720,132 @@ namespace Reinterop
             }
         }
 
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonObject_CallHasStyle_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe byte CesiumForUnity_CesiumGeoJsonObject_CallHasStyle_1B2M2Y8AsgTpgAmY7PhCfg(IntPtr thiz, IntPtr* reinteropException)
+        {
+            try
+            {
+                var objectFromHandle = (CesiumForUnity.CesiumGeoJsonObject)ObjectHandleUtility.GetObjectFromHandle(thiz);
+                var returnValue = objectFromHandle.HasStyle();
+                return returnValue ? (byte)1 : (byte)0;
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                // On failure this returns 0, which reads as "no style of its own" unless the
+                // exception is checked.
+                return default;
+            }
+        }
+
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonObject_CallIsValid_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe byte CesiumForUnity_CesiumGeoJsonObject_CallIsValid_1B2M2Y8AsgTpgAmY7PhCfg(IntPtr thiz, IntPtr* reinteropException)
+        {
+            try
+            {
+                var objectFromHandle = (CesiumForUnity.CesiumGeoJsonObject)ObjectHandleUtility.GetObjectFromHandle(thiz);
+                var returnValue = objectFromHandle.IsValid();
+                return returnValue ? (byte)1 : (byte)0;
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        /// <summary>
+        /// The style is read from the caller's memory, which must stay valid for the duration of
+        /// the call, as for the overlay's default style setter.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonObject_CallSetStyle_M5873DzP8jb17o___sEO3KwType))]
+        private static unsafe void CesiumForUnity_CesiumGeoJsonObject_CallSetStyle_M5873DzP8jb17o___sEO3Kw(IntPtr thiz, CesiumForUnity.CesiumVectorStyle* style, IntPtr* reinteropException)
+        {
+            try
+            {
+                var objectFromHandle = (CesiumForUnity.CesiumGeoJsonObject)ObjectHandleUtility.GetObjectFromHandle(thiz);
+                objectFromHandle.SetStyle(*style);
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonObject_Construct_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe IntPtr CesiumForUnity_CesiumGeoJsonObject_Construct_1B2M2Y8AsgTpgAmY7PhCfg(IntPtr* reinteropException)
+        {
+            try
+            {
+                var returnValue = new CesiumForUnity.CesiumGeoJsonObject();
+                return ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// No try/catch here either, as for the feature's getter. A null object yields IntPtr.Zero.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonObject_Property_get_NativeImplementationType))]
+        private static IntPtr CesiumForUnity_CesiumGeoJsonObject_Property_get_NativeImplementation(IntPtr thiz)
+        {
+            var objectFromHandle = (CesiumForUnity.CesiumGeoJsonObject)ObjectHandleUtility.GetObjectFromHandle(thiz);
+            return (objectFromHandle == null) ? IntPtr.Zero : objectFromHandle.NativeImplementation.DangerousGetHandle();
+        }
+
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonPolygon_Construct_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe IntPtr CesiumForUnity_CesiumGeoJsonPolygon_Construct_1B2M2Y8AsgTpgAmY7PhCfg(IntPtr* reinteropException)
+        {
+            try
+            {
+                var returnValue = new CesiumForUnity.CesiumGeoJsonPolygon();
+                return ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// The rings come back as one handle to the managed array, as the line string's points do.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonPolygon_Property_get_ringsType))]
+        private static unsafe IntPtr CesiumForUnity_CesiumGeoJsonPolygon_Property_get_rings(IntPtr thiz, IntPtr* reinteropException)
+        {
+            try
+            {
+                var objectFromHandle = (CesiumForUnity.CesiumGeoJsonPolygon)ObjectHandleUtility.GetObjectFromHandle(thiz);
+                var returnValue = objectFromHandle.rings;
+                return ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return IntPtr.Zero;
+            }
+        }
+
+        [MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoJsonPolygon_Property_set_ringsType))]
+        private static unsafe void CesiumForUnity_CesiumGeoJsonPolygon_Property_set_rings(IntPtr thiz, IntPtr value, IntPtr* reinteropException)
+        {
+            try
+            {
+                var objectFromHandle = (CesiumForUnity.CesiumGeoJsonPolygon)ObjectHandleUtility.GetObjectFromHandle(thiz);
+                // The handle must refer to an array of line strings, one per ring; any other type
+                // makes the cast throw and leaves rings unchanged.
+                objectFromHandle.rings = (CesiumForUnity.CesiumGeoJsonLineString[])ObjectHandleUtility.GetObjectFromHandle(value);
+            }
+            catch (Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
     }
 }

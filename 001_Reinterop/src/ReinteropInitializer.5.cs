@@ -7,8 +7,168 @@ namespace Reinterop
     internal partial class ReinteropInitializer
     {
         /// <summary>
+        /// Bindings for CesiumForUnity.Cesium3DTileset[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array10EgxpGTzCG1YTfWqwgLniw_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array10EgxpGTzCG1YTfWqwgLniw_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array10EgxpGTzCG1YTfWqwgLniw_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array10EgxpGTzCG1YTfWqwgLniw_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumFeatureIdSet[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array11g__zxvFq4T2Le_MrgpawSg_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array11g__zxvFq4T2Le_MrgpawSg_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array11g__zxvFq4T2Le_MrgpawSg_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array11g__zxvFq4T2Le_MrgpawSg_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumFeature[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array18__EDS9mWrTPUCwv1MlTGhg_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array18__EDS9mWrTPUCwv1MlTGhg_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array18__EDS9mWrTPUCwv1MlTGhg_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array18__EDS9mWrTPUCwv1MlTGhg_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumGeoJsonPolygon[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1Ea3u_FSu6I3JyOgXtuq8Lw_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1Ea3u_FSu6I3JyOgXtuq8Lw_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1Ea3u_FSu6I3JyOgXtuq8Lw_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1Ea3u_FSu6I3JyOgXtuq8Lw_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumGeoJsonFeature[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1YqdIsELTF7kykvnjoayPQw_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1YqdIsELTF7kykvnjoayPQw_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1YqdIsELTF7kykvnjoayPQw_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1YqdIsELTF7kykvnjoayPQw_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumMetadataValue[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1ZGDJSmHIWkpdZUA2__x4YSg_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1ZGDJSmHIWkpdZUA2__x4YSg_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1ZGDJSmHIWkpdZUA2__x4YSg_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1ZGDJSmHIWkpdZUA2__x4YSg_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumGeoJsonObject[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1jzgre4y____z2XRrpcqkdPCQ_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1jzgre4y____z2XRrpcqkdPCQ_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1jzgre4y____z2XRrpcqkdPCQ_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1jzgre4y____z2XRrpcqkdPCQ_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumPropertyTable[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1kNiDVzSGuzF8qqiZrHNiBQ_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1kNiDVzSGuzF8qqiZrHNiBQ_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumGeoJsonLineString[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1scvyPB8sY72KRMr74NkIsA_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1scvyPB8sY72KRMr74NkIsA_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1scvyPB8sY72KRMr74NkIsA_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1scvyPB8sY72KRMr74NkIsA_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumGlobeAnchor[]
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_Array1z_rdtaHehbYFGG7_o6BG8A_Constructor_SizeType(int size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Array1z_rdtaHehbYFGG7_o6BG8A_Property_get_ItemType(IntPtr thiz, int index, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_Array1z_rdtaHehbYFGG7_o6BG8A_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void CesiumForUnity_Array1z_rdtaHehbYFGG7_o6BG8A_SetItemType(IntPtr thiz, int index, IntPtr value);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumFeatureIdTexture
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_CesiumFeatureIdTexture_Construct_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_CesiumFeatureIdTexture_Property_get_NativeImplementationType(IntPtr thiz);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate long CesiumForUnity_CesiumFeatureIdTexture_Property_get_featureCountType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumFeatureIdTexture_Property_set_featureCountType(IntPtr thiz, long value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_CesiumFeatureIdTexture_Property_get_labelType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumFeatureIdTexture_Property_set_labelType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate long CesiumForUnity_CesiumFeatureIdTexture_Property_get_nullFeatureIdType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumFeatureIdTexture_Property_set_nullFeatureIdType(IntPtr thiz, long value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate long CesiumForUnity_CesiumFeatureIdTexture_Property_get_propertyTableIndexType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumFeatureIdTexture_Property_set_propertyTableIndexType(IntPtr thiz, long value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate CesiumForUnity.CesiumFeatureIdTextureStatus CesiumForUnity_CesiumFeatureIdTexture_Property_get_statusType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumFeatureIdTexture_Property_set_statusType(IntPtr thiz, CesiumForUnity.CesiumFeatureIdTextureStatus value, IntPtr* reinteropException);
+
+        /// <summary>
         /// Bindings for CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay
         /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_CallAddToTileset_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_CallGetComponent_rQkkHgP4S0DBS3JoaG7KAwType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_CallGetInstanceID_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_CallRemoveFromTileset_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_CallStartCoroutine_ZFMblNea9_yxHzcTccrQTwType(IntPtr thiz, IntPtr routine, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_Callop_Equality_5bi2N6jTkaYVhpHPRxL2WgType(IntPtr x, IntPtr y, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_Callop_Inequality_5bi2N6jTkaYVhpHPRxL2WgType(IntPtr x, IntPtr y, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_Property_get_NativeImplementationType(IntPtr thiz);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private unsafe delegate void CesiumForUnity_CesiumGeoJsonDocumentRasterOverlay_Property_get_defaultStyleType(IntPtr thiz, CesiumForUnity.CesiumVectorStyle* pReturnValue, IntPtr* reinteropException);
         /// <summary>
@@ -331,5 +491,175 @@ namespace Reinterop
         private unsafe delegate double CesiumForUnity_CesiumGeoreference_Property_get_scaleType(IntPtr thiz, IntPtr* reinteropException);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private unsafe delegate IntPtr CesiumForUnity_CesiumGeoreference_Property_get_transformType(IntPtr thiz, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumWebMapTileServiceRasterOverlay
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_rootTilesYType(IntPtr thiz, int value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_showCreditsOnScreenType(IntPtr thiz, byte value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_specifyTileMatrixSetLabelsType(IntPtr thiz, byte value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_specifyTilingSchemeType(IntPtr thiz, byte value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_specifyZoomLevelsType(IntPtr thiz, byte value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_styleType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_subTileCacheBytesType(IntPtr thiz, long value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_tileHeightType(IntPtr thiz, int value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_tileMatrixSetIDType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_tileMatrixSetLabelPrefixType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_tileMatrixSetLabelsType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_CesiumWebMapTileServiceRasterOverlay_Property_set_tileWidthType(IntPtr thiz, int value, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.CesiumUrlTemplateRasterOverlay.HeaderEntry
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_HeaderEntry_Field_get_NameType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_HeaderEntry_Field_set_NameType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_HeaderEntry_Field_get_ValueType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_HeaderEntry_Field_set_ValueType(IntPtr thiz, IntPtr value, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.Helpers
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_Helpers_CallToString__8pn__Nas4aiRxhf1NkpeKgType(UnityEngine.RuntimePlatform value, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.NativeCoroutine
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_NativeCoroutine_CallGetEnumerator_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_NativeCoroutine_Construct_cIsazMJakk__Bsh3eD72HgQType(IntPtr callback, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.NativeDownloadHandler
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_NativeDownloadHandler_CallDispose_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_NativeDownloadHandler_Construct_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_NativeDownloadHandler_Property_get_NativeImplementationType(IntPtr thiz);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.TestGltfModel
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr CesiumForUnity_TestGltfModel_Construct_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr CesiumForUnity_TestGltfModel_Property_get_NativeImplementationType(IntPtr thiz);
+
+        /// <summary>
+        /// Bindings for CesiumForUnity.TestReinterop
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void CesiumForUnity_TestReinterop_CallThrowAnException_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for Reinterop.ObjectHandleUtility
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr Reinterop_ObjectHandleUtility_CallCopyHandle_Lk0gUmdC13dRVZ_MAT71egType(IntPtr handle, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr Reinterop_ObjectHandleUtility_CallCreateHandle_vjOnn8y5DjvqKs3467vAJQType(IntPtr o, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void Reinterop_ObjectHandleUtility_CallFreeHandle_Lk0gUmdC13dRVZ_MAT71egType(IntPtr handle, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte Reinterop_ObjectHandleUtility_CallIsAppDomainFinalizingForUnload_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for Reinterop.ReinteropException
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr Reinterop_ReinteropException_Construct_XwA9a8yCTL1RNh1m2OT3bAType(IntPtr message, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate IntPtr Reinterop_ReinteropException_Property_get_MessageType(IntPtr thiz, IntPtr* reinteropException);
+
+        /// <summary>
+        /// Bindings for System.Action&lt;UnityEngine.AsyncOperation&gt;
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void System_ActionA2lFbwI_1jdffaYu1u_OZg_CallInvoke_GZtSECpzDV__dvLP8ujKEdAType(IntPtr thiz, IntPtr obj, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Inequality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Inequality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActionA2lFbwI_1jdffaYu1u_OZg_CombineDelegatesType(IntPtr thiz, IntPtr rhs);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActionA2lFbwI_1jdffaYu1u_OZg_CreateDelegateType(IntPtr callbackFunction);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void System_ActionA2lFbwI_1jdffaYu1u_OZg_DisposeDelegateType(IntPtr thiz);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActionA2lFbwI_1jdffaYu1u_OZg_RemoveDelegateType(IntPtr thiz, IntPtr rhs);
+
+        /// <summary>
+        /// Bindings for System.Action
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void System_Action_CallInvoke_1B2M2Y8AsgTpgAmY7PhCfgType(IntPtr thiz, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_Action_Callop_Equality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_Action_Callop_Equality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_Action_Callop_Inequality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_Action_Callop_Inequality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_Action_CombineDelegatesType(IntPtr thiz, IntPtr rhs);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_Action_CreateDelegateType(IntPtr callbackFunction);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void System_Action_DisposeDelegateType(IntPtr thiz);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_Action_RemoveDelegateType(IntPtr thiz, IntPtr rhs);
+
+        /// <summary>
+        /// Bindings for System.Action&lt;CesiumForUnity.CesiumGeoJsonDocument&gt;
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate void System_ActiontNi2k19__KqyBGbofpB9OHg_CallInvoke_CeSyghvKou2Md_KVHN__BzAType(IntPtr thiz, IntPtr obj, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActiontNi2k19__KqyBGbofpB9OHg_Callop_Equality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActiontNi2k19__KqyBGbofpB9OHg_Callop_Equality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActiontNi2k19__KqyBGbofpB9OHg_Callop_Inequality__iYzpyUo7S__gDd8L5jFzrgType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate byte System_ActiontNi2k19__KqyBGbofpB9OHg_Callop_Inequality_a0RmOPC1vpOfulhhfnafBAType(IntPtr d1, IntPtr d2, IntPtr* reinteropException);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActiontNi2k19__KqyBGbofpB9OHg_CombineDelegatesType(IntPtr thiz, IntPtr rhs);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActiontNi2k19__KqyBGbofpB9OHg_CreateDelegateType(IntPtr callbackFunction);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate void System_ActiontNi2k19__KqyBGbofpB9OHg_DisposeDelegateType(IntPtr thiz);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate IntPtr System_ActiontNi2k19__KqyBGbofpB9OHg_RemoveDelegateType(IntPtr thiz, IntPtr rhs);
+
+        /// <summary>
+        /// Bindings for System.Array
+        /// </summary>
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private unsafe delegate int System_Array_Property_get_LengthType(IntPtr thiz, IntPtr* reinteropException);
     }
 }

@@ -739,6 +739,383 @@ namespace Reinterop
             return obj is null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
         }
         #endregion
+
+        #region Copied from CesiumForUnity/_reinterop_generated/CesiumForUnity.CesiumGeoreference.cs
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_CallGetComponent_rQkkHgP4S0DBS3JoaG7KAwType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_CallGetComponent_rQkkHgP4S0DBS3JoaG7KAw(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                // The georeference entry points repeat the raster overlay's pattern: the same casts pick
+                // the inherited Unity members, and any failure comes back through reinteropException.
+                var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetComponent<CesiumForUnity.CesiumPrimitiveFeatures>();
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_gameObjectType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_Property_get_gameObject(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).gameObject;
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_transformType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_Property_get_transform(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).transform;
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_CallGetInstanceID_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe int CesiumForUnity_CesiumGeoreference_CallGetInstanceID_1B2M2Y8AsgTpgAmY7PhCfg(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetInstanceID();
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_hideFlagsType))]
+        private static unsafe UnityEngine.HideFlags CesiumForUnity_CesiumGeoreference_Property_get_hideFlags(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).hideFlags;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_nameType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_Property_get_name(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).name;
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_enabledType))]
+        private static unsafe byte CesiumForUnity_CesiumGeoreference_Property_get_enabled(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((UnityEngine.Behaviour)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).enabled;
+                return returnValue ? (byte)1 : (byte)0;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_CallStartCoroutine_ZFMblNea9_yxHzcTccrQTwType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_CallStartCoroutine_ZFMblNea9_yxHzcTccrQTw(nint thiz, nint routine, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).StartCoroutine((System.Collections.IEnumerator)ObjectHandleUtility.GetObjectFromHandle(routine));
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Callop_Inequality_5bi2N6jTkaYVhpHPRxL2WgType))]
+        private static unsafe byte CesiumForUnity_CesiumGeoreference_Callop_Inequality_5bi2N6jTkaYVhpHPRxL2Wg(nint x, nint y, nint* reinteropException)
+        {
+            try
+            {
+                // Unity's overloaded operator applies here too, so a destroyed georeference equals null.
+                var returnValue = (UnityEngine.Object)ObjectHandleUtility.GetObjectFromHandle(x) != (UnityEngine.Object)ObjectHandleUtility.GetObjectFromHandle(y);
+                return returnValue ? (byte)1 : (byte)0;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Callop_Equality_5bi2N6jTkaYVhpHPRxL2WgType))]
+        private static unsafe byte CesiumForUnity_CesiumGeoreference_Callop_Equality_5bi2N6jTkaYVhpHPRxL2Wg(nint x, nint y, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = (UnityEngine.Object)ObjectHandleUtility.GetObjectFromHandle(x) == (UnityEngine.Object)ObjectHandleUtility.GetObjectFromHandle(y);
+                return returnValue ? (byte)1 : (byte)0;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Calladd_changed_lHaT5LN6vSYwmLLE2__7bOwType))]
+        private static unsafe void CesiumForUnity_CesiumGeoreference_Calladd_changed_lHaT5LN6vSYwmLLE2__7bOw(nint thiz, nint value, nint* reinteropException)
+        {
+            try
+            {
+                // The handle must resolve to an Action. Removing needs a handle to a delegate equal
+                // to the one that was added; an unknown one leaves the subscriptions unchanged.
+                ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).changed += (System.Action)ObjectHandleUtility.GetObjectFromHandle(value);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Callremove_changed_lHaT5LN6vSYwmLLE2__7bOwType))]
+        private static unsafe void CesiumForUnity_CesiumGeoreference_Callremove_changed_lHaT5LN6vSYwmLLE2__7bOw(nint thiz, nint value, nint* reinteropException)
+        {
+            try
+            {
+                ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).changed -= (System.Action)ObjectHandleUtility.GetObjectFromHandle(value);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
+        /// <summary>
+        /// MoveOrigin returns nothing, so success shows only as an untouched exception slot.
+        /// </summary>
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_CallMoveOrigin_1B2M2Y8AsgTpgAmY7PhCfgType))]
+        private static unsafe void CesiumForUnity_CesiumGeoreference_CallMoveOrigin_1B2M2Y8AsgTpgAmY7PhCfg(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).MoveOrigin();
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_originAuthorityType))]
+        private static unsafe CesiumForUnity.CesiumGeoreferenceOriginAuthority CesiumForUnity_CesiumGeoreference_Property_get_originAuthority(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originAuthority;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_originPlacementType))]
+        private static unsafe CesiumForUnity.CesiumGeoreferenceOriginPlacement CesiumForUnity_CesiumGeoreference_Property_get_originPlacement(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originPlacement;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_longitudeType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_longitude(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                // The coordinates cross as doubles, so nothing is narrowed on the way out.
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).longitude;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_latitudeType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_latitude(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).latitude;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_heightType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_height(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).height;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_ecefXType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_ecefX(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefX;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_ecefYType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_ecefY(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefY;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_ecefZType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_ecefZ(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefZ;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_scaleType))]
+        private static unsafe double CesiumForUnity_CesiumGeoreference_Property_get_scale(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).scale;
+                return /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_ellipsoidType))]
+        private static unsafe nint CesiumForUnity_CesiumGeoreference_Property_get_ellipsoid(nint thiz, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ellipsoid;
+                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+                return default;
+            }
+        }
+
+        /// <summary>
+        /// The matrix is written through pReturnValue like the overlay's default style; it is left
+        /// untouched when the read throws.
+        /// </summary>
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_ecefToLocalMatrixType))]
+        private static unsafe void CesiumForUnity_CesiumGeoreference_Property_get_ecefToLocalMatrix(nint thiz, Unity.Mathematics.double4x4* pReturnValue, nint* reinteropException)
+        {
+            try
+            {
+                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefToLocalMatrix;
+                *pReturnValue = /*convert*/ returnValue;
+            }
+            catch (System.Exception e)
+            {
+                *reinteropException = ObjectHandleUtility.CreateHandle(e);
+            }
+        }
+
+        [AOT.MonoPInvokeCallback(typeof(CesiumForUnity_CesiumGeoreference_Property_get_NativeImplementationType))]
+        private static nint CesiumForUnity_CesiumGeoreference_Property_get_NativeImplementation(nint thiz)
+        {
+            var obj = (CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz);
+            // A georeference is a Unity component, so == null also catches a destroyed one, as in
+            // the raster overlay's getter.
+            return obj == null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
+        }
+        #endregion
     }
 
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CsvVisualizerPlayerControls : MonoBehaviour
+{
+    public CsvVisualizerReplayPlayer player;
+}

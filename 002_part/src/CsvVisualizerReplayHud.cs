@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CsvVisualizerReplayHud : MonoBehaviour
+{
+    public CsvVisualizerReplayPlayer player;
+    public CsvVisualizerFollowCamera cameraRig;
+}
