@@ -109,11 +109,13 @@ public static class Program
         CsvVisualizerReplayPlayer p = scene.Player;
         var entry = scene.Selector.GetCurrentEntry();
         Transform cam = scene.MainCamera.transform;
+        GameObject hudText = GameObject.Find("ReplayHud/Text");
         return string.Format(CultureInfo.InvariantCulture,
-            "t={0:0.00}/{1:0.00} playing={2} root={3} pivot={4} view={5} camera={6} fov={7:0.0} model={8} resolver={9} warning={10}",
+            "t={0:0.00}/{1:0.00} playing={2} root={3} pivot={4} view={5} camera={6} fov={7:0.0} model={8} resolver={9} warning={10} cockpit={11} hud={12}",
             p.CurrentTimeS, p.DurationS, p.IsPlaying, Vec(p.transform.localPosition), Vec(p.modelPivot.localEulerAngles),
             scene.CameraRig.CurrentViewModeLabel, Vec(cam.position), scene.MainCamera.fieldOfView,
-            entry != null ? entry.id : "-", scene.Resolver.lastStatus, p.ReceptionWarningActive ? p.ActiveReceptionWarningText : "-");
+            entry != null ? entry.id : "-", scene.Resolver.lastStatus, p.ReceptionWarningActive ? p.ActiveReceptionWarningText : "-",
+            GameObject.Find("ReplayHud/PilotCockpit") != null, hudText != null ? hudText.GetComponent<TMPro.TextMeshProUGUI>().text.Replace("\n", " | ") : "-");
     }
 
     private static string Vec(Vector3 v)
