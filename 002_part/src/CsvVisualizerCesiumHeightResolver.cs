@@ -197,6 +197,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         // on the resolved path, so a failed attempt leaves a playing replay paused.
         float restoreTime = replayPlayer.CurrentTimeS;
         bool restorePlaying = replayPlayer.IsPlaying;
+        replayPlayer.PausePlayback();
 
         float referenceTime = useSuggestedStartTime ? replayPlayer.SuggestedStartTimeS : 0f;
         referenceTime = Mathf.Clamp(referenceTime, 0f, replayPlayer.DurationS);
@@ -393,7 +394,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         // These fields are written by name through reflection. If the player renames a field or
         // changes its type, the write is skipped without any error, so those names must stay in
         // step with the player.
-        SetPrivateFloat("_replayStartTerrainOffsetM", offsetM);
+        SetPrivateFloat("_replayStartTerrainOffsetM", replayPlayer.ReplayStartTerrainOffsetM + offsetM);
         SetPrivateFloat("_replayStartTerrainMeasuredClearanceM", lastMeasuredClearanceM);
         SetPrivateFloat("_replayStartTerrainReferenceTimeS", referenceTime);
         SetPrivateBool("_replayStartTerrainNormalizationResolved", true);

@@ -1821,7 +1821,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
         {
             removeEnd++;
         }
-        if (removeEnd < jsonText.Length && jsonText[removeEnd] == ',')
+        if (jsonText[removeStart] != ',' && removeEnd < jsonText.Length && jsonText[removeEnd] == ',')
         {
             removeEnd++;
         }
@@ -2318,8 +2318,8 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Measures the ground gap at the reference time and stores the difference to the target
-    /// clearance as a root height offset.
+    /// Measures the ground gap at the reference time and adds the difference to the target
+    /// clearance to the root height offset.
     /// </summary>
     private bool TryApplyReplayStartTerrainNormalization(bool allowZeroDelta = true)
     {
@@ -2366,7 +2366,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
             return false;
         }
 
-        _replayStartTerrainOffsetM = deltaM;
+        _replayStartTerrainOffsetM += deltaM;
         _replayStartTerrainMeasuredClearanceM = measuredClearance;
         _replayStartTerrainReferenceTimeS = referenceTimeS;
         _replayStartTerrainNormalizationResolved = true;
@@ -3350,7 +3350,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
 
         // The hold window survives after leaving an event's range, e.g. when seeking slightly past
         // it.
-        if (_time <= _receptionWarningUntilS)
+        if (_time <= _receptionWarningUntilS && _time >= _receptionWarningUntilS - Mathf.Max(0f, receptionWarningHoldS))
         {
             _receptionWarningActive = true;
             if (_selectedReceptionEventIndex >= 0 && _selectedReceptionEventIndex < _receptionEvents.Count)

@@ -1,0 +1,72 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SlipTests
+{
+    // The model's lowest point above the flat terrain stand-in, in Unity metres.
+    private static float Clearance(ReplayScene scene)
+    {
+        float bottom = scene.Player.modelPivot.GetComponentsInChildren<Renderer>(true).Min(r => r.bounds.min.y);
+        return bottom - (float)(ReplayScene.TerrainHeightM - scene.Georeference.height);
+    }
+
+    [Fact]
+    public void GpsDiagnosticsBetweenTwoFieldsIsStrippedAndTheReplayLoads()
+    {
+        string json = "{\"meta\":{\"originLongitudeDeg\":8.5},\n\"gpsDiagnostics\":{\"fixCount\":3},\n"
+            + "\"track\":[{\"timeS\":0,\"xM\":0},{\"timeS\":2,\"xM\":10},{\"timeS\":4,\"xM\":20}]}";
+        ReplayScene scene = TestScene.Start(json);
+
+        Assert.True(scene.Player.HasReplay);
+        Assert.Equal(3, scene.Player.TrackCount);
+    }
+
+    [Fact]
+    public void ReceptionWarningIsOffAfterSeekingBackBeforeALaterEvent()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson);
+        scene.Player.SetPlaybackTime(40f);
+        Assert.True(scene.Player.ReceptionWarningActive);
+
+        scene.Player.SetPlaybackTime(20f);
+
+        Assert.False(scene.Player.ReceptionWarningActive);
+    }
+
+    [Fact]
+    public void StartNormalisationRetryAfterAModelSwapKeepsTheModelOnTheTerrain()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Resolver.runOnStart = false);
+        TestScene.Command(scene, "wait 2");
+        scene.Selector.SelectNextModel();
+        TestScene.Command(scene, "wait 2");
+        scene.Player.PausePlayback();
+        scene.Player.SetPlaybackTime(scene.Player.ReplayStartTerrainReferenceTimeS);
+
+        Assert.Equal(scene.Player.replayStartTerrainClearanceM, Clearance(scene), 2);
+    }
+
+    [Fact]
+    public void HeightResolverMeasuresAPlayingReplayAtItsReferenceTime()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Player.autoNormalizeReplayStartToTerrain = false);
+        TestScene.Command(scene, "wait 2");
+        Assert.Equal("resolved", scene.Resolver.lastStatus);
+        scene.Player.PausePlayback();
+        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
+
+        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+    }
+
+    [Fact]
+    public void HeightResolverAddsToThePlayersOwnStartNormalisation()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Player.playOnStart = false);
+        TestScene.Command(scene, "wait 2");
+        Assert.Equal("resolved", scene.Resolver.lastStatus);
+        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
+
+        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+    }
+}
