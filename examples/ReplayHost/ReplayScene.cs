@@ -71,6 +71,9 @@ public sealed class ReplayScene
         var popup = popupObject.AddComponent<CsvVisualizerReplayModelPopup>();
         popup.popupMode = mode;
         popup.hudColumnIndex = column;
+        // Without a HUD reference both popups would sit at the same fallback spot; the view popup
+        // goes one column (popup width plus spacing) to the right, as hudColumnIndex does beside the HUD.
+        popup.anchoredPosition += new Vector2(column * (popup.width + popup.hudHorizontalSpacing), 0f);
         return popup;
     }
 

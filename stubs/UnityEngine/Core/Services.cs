@@ -46,7 +46,8 @@ namespace UnityEngine
         {
             deltaTime = 0f;
             time = 0f;
-            frameCount = 0;
+            // frameCount keeps counting, as Unity's never goes back: input stamped with a frame
+            // number (a press, a wheel notch) must not come back in the next scene at that number.
         }
     }
 

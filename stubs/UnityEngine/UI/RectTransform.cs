@@ -166,6 +166,11 @@ namespace UnityEngine
             Vector2 lowAnchor = new Vector2(parentMin.x + parentSize.x * anchorMin.x, parentMin.y + parentSize.y * anchorMin.y);
             Vector2 highAnchor = new Vector2(parentMin.x + parentSize.x * anchorMax.x, parentMin.y + parentSize.y * anchorMax.y);
             size = highAnchor - lowAnchor + sizeDelta;
+            UI.ContentSizeFitter fitter = GetComponent<UI.ContentSizeFitter>();
+            if (fitter != null && fitter.verticalFit == UI.ContentSizeFitter.FitMode.PreferredSize)
+            {
+                size.y = fitter.PreferredHeight();
+            }
             Vector2 reference = new Vector2(Mathf.LerpUnclamped(lowAnchor.x, highAnchor.x, pivot.x), Mathf.LerpUnclamped(lowAnchor.y, highAnchor.y, pivot.y));
 
             Vector3 local = localPosition;

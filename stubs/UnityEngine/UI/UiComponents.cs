@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.UI (Unity UI): Graphic, Image, Selectable, Button, Dropdown, Outline and the
-// layout components. Button clicks and dropdown values work; looks and layout are only stored.
+// layout components. Button clicks and dropdown values work; looks and layout are only stored, except that a vertical
+// preferred-size ContentSizeFitter gives its rect the summed preferred height of its rows.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -152,6 +153,20 @@ namespace UnityEngine.UI
 
         public FitMode horizontalFit;
         public FitMode verticalFit;
+
+        // The height a vertical preferred-size fit gives a stack of rows: the active children's
+        // LayoutElement.preferredHeight summed (what the popup hit-test reads as its panel's height).
+        internal float PreferredHeight()
+        {
+            float height = 0f;
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                LayoutElement element = transform.GetChild(i).GetComponent<LayoutElement>();
+                height += element != null && element.gameObject.activeSelf ? Mathf.Max(0f, element.preferredHeight) : 0f;
+            }
+
+            return height;
+        }
     }
 
     public class LayoutElement : UIBehaviour
