@@ -251,17 +251,6 @@ namespace UnityEngine
             Step(c);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in s_coroutines)
-            {
-                if (c.owner == owner)
-                {
-                    c.finished = true;
-                }
-            }
-        }
-
         private static bool Ready(Coroutine c)
         {
             switch (c.waitingFor)

@@ -110,11 +110,6 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, parent, false);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original, null, false);
-        }
-
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;

@@ -12,22 +12,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
 
-        public static float unscaledDeltaTime
-        {
-            get { return deltaTime; }
-        }
-
         public static float time { get; private set; }
-
-        public static float unscaledTime
-        {
-            get { return time; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return time; }
-        }
 
         public static int frameCount { get; private set; }
 
