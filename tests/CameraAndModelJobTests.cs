@@ -69,6 +69,7 @@ public class CameraAndModelJobTests
         Press(s, ModelPopup + "Panel"); // a press on the open list keeps it open for the click
         TestScene.Command(s, "click " + ModelPopup + "Panel/Row_1");
         Assert.Equal("trainer", s.Selector.GetCurrentEntry().id);
+        Assert.Equal(1, ((Dropdown)s.Selector.dropdownComponent).value);
         Assert.Null(GameObject.Find(ModelPopup + "Panel"));
         Assert.Equal("Trainer", GameObject.Find(ModelPopup + "Header/HeaderLabel").GetComponent<TextMeshProUGUI>().text);
 
@@ -86,14 +87,13 @@ public class CameraAndModelJobTests
     [Fact]
     public void Job11_ModelsSwapUnderTheAnchorWithTheirOffsetsAndWithoutPhysics()
     {
-        ReplayScene s = TestScene.Start(TestScene.SampleJson, scene =>
-            scene.Selector.dropdownComponent = new GameObject("ModelDropdown", typeof(Dropdown)).GetComponent<Dropdown>());
+        ReplayScene s = TestScene.Start(TestScene.SampleJson);
         Transform anchor = s.Selector.modelAnchor;
         Dropdown dropdown = (Dropdown)s.Selector.dropdownComponent;
         Assert.Equal(new[] { "Segler", "Trainer" }, dropdown.options.Select(o => o.text));
         s.CameraRig.SetViewMode(View.Pilot);
 
-        TestScene.Command(s, "dropdown ModelDropdown 1");
+        TestScene.Command(s, "dropdown Canvas/ModelDropdown 1");
         Transform model = anchor.GetChild(0);
         Assert.Equal(1, anchor.childCount);
         Assert.Equal("Trainer", model.name);

@@ -17,8 +17,6 @@ public sealed class ReplayScene
     public CsvVisualizerReplayPlayer Player;
     public CsvVisualizerFollowCamera CameraRig;
     public Camera MainCamera;
-    public CsvVisualizerReplayModelPopup ModelPopup;
-    public CsvVisualizerReplayModelPopup ViewPopup;
     public CsvVisualizerReplayModelSelector Selector;
     public CsvVisualizerCesiumHeightResolver Resolver;
 
@@ -49,13 +47,16 @@ public sealed class ReplayScene
         scene.CameraRig.target = scene.Player;
 
         var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
-        scene.ModelPopup = AddPopup(canvas, "ModelPopup", CsvVisualizerReplayModelPopup.PopupMode.ModelSelection, 0);
-        scene.ViewPopup = AddPopup(canvas, "ViewPopup", CsvVisualizerReplayModelPopup.PopupMode.ViewSelection, 1);
+        AddPopup(canvas, "ModelPopup", CsvVisualizerReplayModelPopup.PopupMode.ModelSelection, 0);
+        AddPopup(canvas, "ViewPopup", CsvVisualizerReplayModelPopup.PopupMode.ViewSelection, 1);
+        var dropdownObject = new GameObject("ModelDropdown", typeof(RectTransform), typeof(Dropdown));
+        dropdownObject.transform.SetParent(canvas.transform, false);
         new GameObject("EventSystem", typeof(EventSystem));
 
         var selectorObject = new GameObject("ModelSelector");
         scene.Selector = selectorObject.AddComponent<CsvVisualizerReplayModelSelector>();
         scene.Selector.modelAnchor = anchor.transform;
+        scene.Selector.dropdownComponent = dropdownObject.GetComponent<Dropdown>();
         scene.Selector.availableModels.Add(ModelEntry("glider", "Segler", new Vector3(15f, 0.6f, 7f), new Vector3(0f, 0.3f, 0f), new Vector3(0f, 0.7f, 0.6f)));
         scene.Selector.availableModels.Add(ModelEntry("trainer", "Trainer", new Vector3(1.6f, 0.8f, 1.4f), new Vector3(0f, 0.5f, 0.1f), new Vector3(0f, 0.4f, 0.3f)));
 
@@ -64,7 +65,7 @@ public sealed class ReplayScene
         return scene;
     }
 
-    private static CsvVisualizerReplayModelPopup AddPopup(GameObject canvas, string name, CsvVisualizerReplayModelPopup.PopupMode mode, int column)
+    private static void AddPopup(GameObject canvas, string name, CsvVisualizerReplayModelPopup.PopupMode mode, int column)
     {
         var popupObject = new GameObject(name, typeof(RectTransform));
         popupObject.transform.SetParent(canvas.transform, false);
@@ -74,7 +75,6 @@ public sealed class ReplayScene
         // Without a HUD reference both popups would sit at the same fallback spot; the view popup
         // goes one column (popup width plus spacing) to the right, as hudColumnIndex does beside the HUD.
         popup.anchoredPosition += new Vector2(column * (popup.width + popup.hudHorizontalSpacing), 0f);
-        return popup;
     }
 
     // A blank placeholder model: one box renderer and a box collider, kept out of the scene as a prefab.
