@@ -69,4 +69,19 @@ public class SlipTests
 
         Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
     }
+
+    [Fact]
+    public void HeightResolverMeasuresAtItsReferenceTimeWhenTheUserSeeksWhileItWaits()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Player.autoNormalizeReplayStartToTerrain = false);
+        TestScene.Command(scene, "wait 1");
+        TestScene.Command(scene, "key End");
+        TestScene.Command(scene, "key PageDown");
+        TestScene.Command(scene, "wait 1");
+        Assert.Equal("resolved", scene.Resolver.lastStatus);
+        scene.Player.PausePlayback();
+        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
+
+        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+    }
 }

@@ -204,11 +204,12 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         lastReferenceTimeS = referenceTime;
 
         // After the seek, the coroutine yields one frame so the player can update CurrentPoint and
-        // the model transform. The bottom measurement below relies on the model already sitting at
-        // the reference time.
+        // the model transform. A seek by the user in the frames waited here would move the model,
+        // so the reference time is set again before the point and the bottom are read.
         replayPlayer.SetPlaybackTime(referenceTime, true);
         yield return null;
 
+        replayPlayer.SetPlaybackTime(referenceTime, true);
         object currentPoint = replayPlayer.CurrentPoint;
         if (currentPoint == null)
         {
@@ -290,6 +291,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         }
 
         lastSampledTerrainUnityY = sampledTerrainUnityY;
+        replayPlayer.SetPlaybackTime(referenceTime, true);
         lastBottomY = GetModelBottomWorldY();
         lastMeasuredClearanceM = lastBottomY - sampledTerrainUnityY;
 
