@@ -12,8 +12,6 @@ namespace CesiumForUnity
         public double3[] longitudeLatitudeHeightPositions { get; set; }
 
         public bool[] sampleSuccess { get; set; }
-
-        public string[] warnings { get; set; }
     }
 
     public class Cesium3DTileset : MonoBehaviour
@@ -38,7 +36,7 @@ namespace CesiumForUnity
                 success[i] = true;
             }
 
-            return Task.FromResult(new CesiumSampleHeightResult { longitudeLatitudeHeightPositions = positions, sampleSuccess = success, warnings = new string[0] });
+            return Task.FromResult(new CesiumSampleHeightResult { longitudeLatitudeHeightPositions = positions, sampleSuccess = success });
         }
     }
 

@@ -10,14 +10,12 @@ namespace CesiumForUnity
 {
     public enum CesiumGeoreferenceOriginAuthority
     {
-        LongitudeLatitudeHeight,
-        EarthCenteredEarthFixed
+        LongitudeLatitudeHeight
     }
 
     public enum CesiumGeoreferenceOriginPlacement
     {
-        TrueOrigin,
-        CartographicOrigin
+        CartographicOrigin = 1
     }
 
     public class CesiumEllipsoid
@@ -41,29 +39,21 @@ namespace CesiumForUnity
         public double longitude
         {
             get { return _longitude; }
-            set { SetOriginLongitudeLatitudeHeight(value, _latitude, _height); }
         }
 
         public double latitude
         {
             get { return _latitude; }
-            set { SetOriginLongitudeLatitudeHeight(_longitude, value, _height); }
         }
 
         public double height
         {
             get { return _height; }
-            set { SetOriginLongitudeLatitudeHeight(_longitude, _latitude, value); }
         }
 
         public double scale
         {
             get { return _scale; }
-            set
-            {
-                _scale = value;
-                MoveOrigin();
-            }
         }
 
         public double ecefX

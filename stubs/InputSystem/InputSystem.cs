@@ -29,7 +29,7 @@ namespace UnityEngine.InputSystem
             {
                 if (!_keys.TryGetValue(key, out KeyControl control))
                 {
-                    control = new KeyControl(key);
+                    control = new KeyControl();
                     _keys[key] = control;
                 }
 
@@ -87,9 +87,7 @@ namespace UnityEngine.InputSystem.Controls
     {
         private int _pressedFrame = -1;
 
-        public bool isPressed { get { return Time.frameCount == _pressedFrame; } }
         public bool wasPressedThisFrame { get { return Time.frameCount == _pressedFrame; } }
-        public bool wasReleasedThisFrame { get { return _pressedFrame >= 0 && Time.frameCount == _pressedFrame + 1; } }
 
         internal void Press()
         {
@@ -99,12 +97,6 @@ namespace UnityEngine.InputSystem.Controls
 
     public class KeyControl : ButtonControl
     {
-        public KeyControl(Key key)
-        {
-            keyCode = key;
-        }
-
-        public Key keyCode { get; }
     }
 
     public class Vector2Control

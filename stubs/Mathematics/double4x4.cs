@@ -12,14 +12,6 @@ namespace Unity.Mathematics
         public double4 c2;
         public double4 c3;
 
-        public double4x4(double4 c0, double4 c1, double4 c2, double4 c3)
-        {
-            this.c0 = c0;
-            this.c1 = c1;
-            this.c2 = c2;
-            this.c3 = c3;
-        }
-
         // Values are given row by row: m01 is row 0, column 1.
         public double4x4(
             double m00, double m01, double m02, double m03,

@@ -10,8 +10,7 @@ namespace TMPro
     public enum FontStyles
     {
         Normal = 0,
-        Bold = 1,
-        Italic = 2
+        Bold = 1
     }
 
     public enum TextAlignmentOptions
@@ -23,9 +22,7 @@ namespace TMPro
 
     public enum TextOverflowModes
     {
-        Overflow,
-        Ellipsis,
-        Truncate
+        Ellipsis = 1
     }
 
     public class TMP_FontAsset : UnityEngine.Object

@@ -7,17 +7,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+    // No value is named: hideFlags only crosses to the native side as its integer.
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
     }
 
     public enum FindObjectsInactive
@@ -52,11 +44,6 @@ namespace UnityEngine
             return _instanceId;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && destroyed;
@@ -82,11 +69,6 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y)
         {
             return !(x == y);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return o != null;
         }
 
         public static void Destroy(Object obj, float t = 0f)

@@ -9,17 +9,12 @@ namespace UnityEngine
 {
     public enum CameraClearFlags
     {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
+        Skybox = 1
     }
 
     public enum RenderTextureFormat
     {
-        ARGB32 = 0,
-        Depth = 1,
-        ARGBHalf = 2
+        ARGB32 = 0
     }
 
     public class Camera : Behaviour
@@ -44,8 +39,6 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
 
         public float farClipPlane { get; set; } = 1000f;
-
-        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         public bool orthographic { get; set; }
 
@@ -132,9 +125,7 @@ namespace UnityEngine
 
     public enum QueryTriggerInteraction
     {
-        UseGlobal,
-        Ignore,
-        Collide
+        Ignore = 1
     }
 
     public struct RaycastHit
@@ -146,18 +137,13 @@ namespace UnityEngine
         public float distance { get; set; }
 
         public Collider collider { get; set; }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
     }
 
     public abstract class Collider : Component
     {
         public bool enabled { get; set; } = true;
 
-        public bool isTrigger { get; set; }
+        public bool isTrigger { get; }
 
         // Distance along the unit direction to where the ray enters this collider, and the surface normal there.
         internal abstract bool Hit(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal);
@@ -220,8 +206,6 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
 
         public bool useGravity { get; set; } = true;
-
-        public bool detectCollisions { get; set; } = true;
     }
 
     public class CharacterController : Collider

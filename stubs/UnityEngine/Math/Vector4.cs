@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector4 (Unity engine): float 4-vector (only zero is used, for text margins).
+// Stand-in for UnityEngine.Vector4 (Unity engine): float 4-vector with the four-value constructor and zero, for text margins.
 namespace UnityEngine
 {
     public struct Vector4

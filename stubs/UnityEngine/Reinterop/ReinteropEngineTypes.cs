@@ -8,17 +8,10 @@ namespace UnityEngine
     {
     }
 
-    // A few platforms, with the engine's values.
+    // The one platform named, with the engine's value.
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 }
 

@@ -5,22 +5,12 @@ namespace UnityEngine
 {
     public enum RenderMode
     {
-        ScreenSpaceOverlay,
-        ScreenSpaceCamera,
-        WorldSpace
+        ScreenSpaceOverlay
     }
 
     public enum TextAnchor
     {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
+        UpperCenter = 1
     }
 
     public class RectOffset
@@ -61,10 +51,6 @@ namespace UnityEngine
         private Vector2 _anchoredPosition;
         private Vector3 _writtenLocalPosition;
         private bool _hasWrittenLocalPosition;
-
-        public RectTransform()
-        {
-        }
 
         public Vector2 anchoredPosition
         {
@@ -109,16 +95,6 @@ namespace UnityEngine
                 Vector2 d = value - offsetMax;
                 anchoredPosition = new Vector2(_anchoredPosition.x + d.x * pivot.x, _anchoredPosition.y + d.y * pivot.y);
                 sizeDelta = sizeDelta + d;
-            }
-        }
-
-        /// <summary>The rectangle in local space, measured from the pivot.</summary>
-        public Rect rect
-        {
-            get
-            {
-                Resolve(out _, out Vector2 size);
-                return new Rect(-size.x * pivot.x, -size.y * pivot.y, size.x, size.y);
             }
         }
 

@@ -55,10 +55,6 @@ namespace UnityEngine.UI
         {
             public string text;
 
-            public OptionData()
-            {
-            }
-
             public OptionData(string text)
             {
                 this.text = text;
@@ -103,11 +99,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void AddOptions(List<OptionData> newOptions)
-        {
-            options.AddRange(newOptions);
-        }
-
         public void RefreshShownValue()
         {
         }
@@ -135,10 +126,6 @@ namespace UnityEngine.UI
     }
 
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-    }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
     }
 
