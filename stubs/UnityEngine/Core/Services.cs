@@ -1,6 +1,7 @@
-// Stand-ins for Unity's engine services (Unity engine): Time, Debug (printed to the console), Application (folders
-// beside the program, the player start's RuntimeInitializeOnLoadMethod calls), Screen, TextAsset and the inspector
-// attributes that only decorate fields.
+// Stand-ins for Unity's engine services (Unity engine): Time, Debug (printed to the console), Application (data folders
+// beside the program, the persistent data folder under the user's local application data, made if missing, and the
+// player start's RuntimeInitializeOnLoadMethod calls), Screen, TextAsset and the inspector attributes that only
+// decorate fields.
 using System;
 using System.IO;
 using System.Linq;
@@ -86,7 +87,7 @@ namespace UnityEngine
 
         public static string persistentDataPath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CsvVisualizer"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "CsvVisualizer"); }
         }
 
         public static bool isEditor
