@@ -11,6 +11,16 @@ public class SlipTests
         return bottom - (float)(ReplayScene.TerrainHeightM - scene.Georeference.height);
     }
 
+    // The resolver is done and, seen at its reference time, the model's lowest point sits at the desired clearance.
+    private static void AssertResolvedWithDesiredClearance(ReplayScene scene)
+    {
+        Assert.Equal("resolved", scene.Resolver.lastStatus);
+        scene.Player.PausePlayback();
+        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
+
+        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+    }
+
     [Fact]
     public void GpsDiagnosticsBetweenTwoFieldsIsStrippedAndTheReplayLoads()
     {
@@ -52,11 +62,7 @@ public class SlipTests
     {
         ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Player.autoNormalizeReplayStartToTerrain = false);
         TestScene.Command(scene, "wait 2");
-        Assert.Equal("resolved", scene.Resolver.lastStatus);
-        scene.Player.PausePlayback();
-        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
-
-        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+        AssertResolvedWithDesiredClearance(scene);
     }
 
     [Fact]
@@ -64,10 +70,7 @@ public class SlipTests
     {
         ReplayScene scene = TestScene.Start(TestScene.SampleJson, s => s.Player.playOnStart = false);
         TestScene.Command(scene, "wait 2");
-        Assert.Equal("resolved", scene.Resolver.lastStatus);
-        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
-
-        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+        AssertResolvedWithDesiredClearance(scene);
     }
 
     [Fact]
@@ -78,10 +81,6 @@ public class SlipTests
         TestScene.Command(scene, "key End");
         TestScene.Command(scene, "key PageDown");
         TestScene.Command(scene, "wait 1");
-        Assert.Equal("resolved", scene.Resolver.lastStatus);
-        scene.Player.PausePlayback();
-        scene.Player.SetPlaybackTime(scene.Resolver.lastReferenceTimeS);
-
-        Assert.Equal(scene.Resolver.desiredGroundClearanceM, Clearance(scene), 2);
+        AssertResolvedWithDesiredClearance(scene);
     }
 }
