@@ -8,7 +8,7 @@ public class SlipTests
     private static float Clearance(ReplayScene scene)
     {
         float bottom = scene.Player.modelPivot.GetComponentsInChildren<Renderer>(true).Min(r => r.bounds.min.y);
-        return bottom - (float)(ReplayScene.TerrainHeightM - scene.Georeference.height);
+        return bottom - (float)(scene.Terrain.terrainHeightM - scene.Georeference.height);
     }
 
     // The resolver is done and, seen at its reference time, the model's lowest point sits at the desired clearance.
@@ -82,5 +82,23 @@ public class SlipTests
         TestScene.Command(scene, "key PageDown");
         TestScene.Command(scene, "wait 1");
         AssertResolvedWithDesiredClearance(scene);
+    }
+
+    [Fact]
+    public void HeightResolverResumesAPlayingReplayWhenALaterAttemptResolves()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s =>
+        {
+            s.Player.autoNormalizeReplayStartToTerrain = false;
+            s.Terrain.terrainHeightM = 2500.0;
+        });
+        TestScene.Command(scene, "wait 1.2");
+        Assert.Equal("offset-out-of-range", scene.Resolver.lastStatus);
+
+        scene.Terrain.terrainHeightM = ReplayScene.TerrainHeightM;
+        TestScene.Command(scene, "wait 1");
+
+        Assert.Equal("resolved", scene.Resolver.lastStatus);
+        Assert.True(scene.Player.IsPlaying);
     }
 }

@@ -39,6 +39,8 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
     public float lastMeasuredClearanceM;
     public float lastAppliedOffsetM;
 
+    private bool _restorePlaying;
+
     private void Awake()
     {
         AutoWire();
@@ -159,6 +161,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
 
         resolved = false;
         lastSampleSuccess = false;
+        _restorePlaying = false;
 
         // At least one attempt always runs, even when attempts is zero or negative. In that case
         // the delay check below never fires.
@@ -194,9 +197,10 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         }
 
         // Every exit path after this point puts the playback time back. Playback is resumed only
-        // on the resolved path, so a failed attempt leaves a playing replay paused.
+        // on the resolved path, so a failed attempt leaves a playing replay paused until a later
+        // attempt resolves.
         float restoreTime = replayPlayer.CurrentTimeS;
-        bool restorePlaying = replayPlayer.IsPlaying;
+        _restorePlaying |= replayPlayer.IsPlaying;
         replayPlayer.PausePlayback();
 
         float referenceTime = useSuggestedStartTime ? replayPlayer.SuggestedStartTimeS : 0f;
@@ -315,7 +319,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         lastStatus = "resolved";
 
         replayPlayer.SetPlaybackTime(restoreTime, true);
-        if (restorePlaying)
+        if (_restorePlaying)
         {
             replayPlayer.PlayPlayback();
         }
@@ -485,9 +489,8 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
     }
 
     /// <summary>
-    /// The lowest point is taken from the world-space bounds of the enabled renderers under the
-    /// pivot, including inactive children. If no enabled renderer is found, the pivot's own height
-    /// is used.
+    /// The lowest point is taken from the world-space bounds of the enabled renderers on active
+    /// objects under the pivot. If no such renderer is found, the pivot's own height is used.
     /// </summary>
     private float GetModelBottomWorldY()
     {
@@ -503,7 +506,7 @@ public class CsvVisualizerCesiumHeightResolver : MonoBehaviour
         for (int i = 0; i < renderers.Length; i++)
         {
             Renderer r = renderers[i];
-            if (r == null || !r.enabled) continue;
+            if (r == null || !r.enabled || !r.gameObject.activeInHierarchy) continue;
             minY = Mathf.Min(minY, r.bounds.min.y);
             found = true;
         }
