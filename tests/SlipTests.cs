@@ -101,4 +101,15 @@ public class SlipTests
         Assert.Equal("resolved", scene.Resolver.lastStatus);
         Assert.True(scene.Player.IsPlaying);
     }
+
+    [Fact]
+    public void ModelPopupRowsFollowTheModelListWhenItChangesAfterStart()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson);
+        scene.Selector.availableModels[1].enabled = false;
+        TestScene.Command(scene, "wait 0.1");
+        TestScene.Command(scene, "click Canvas/ModelPopupRoot/Header");
+
+        Assert.Equal(1, GameObject.Find("Canvas/ModelPopupRoot/Panel").transform.childCount);
+    }
 }

@@ -141,6 +141,7 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
 
         // A changed row count means the model list or the view-label array has grown or shrunk.
         // The rows are then rebuilt before any refresh reads them by index.
+        RebuildSelectableIndexMap();
         if (_rows.Count != GetSelectableCount())
         {
             RebuildMenu();
@@ -785,7 +786,10 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
             return false;
         }
 
-        return RectTransformUtility.RectangleContainsScreenPoint(rect, pointerPosition, null);
+        // Like the placement, a canvas that is not an overlay is hit-tested through its camera.
+        Canvas canvas = rect.GetComponentInParent<Canvas>();
+        Camera canvasCamera = canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay ? canvas.worldCamera : null;
+        return RectTransformUtility.RectangleContainsScreenPoint(rect, pointerPosition, canvasCamera);
     }
 
     private void ClearRows()
