@@ -112,4 +112,16 @@ public class SlipTests
 
         Assert.Equal(1, GameObject.Find("Canvas/ModelPopupRoot/Panel").transform.childCount);
     }
+
+    [Fact]
+    public void ModelDropdownStillSelectsAfterTheSelectorIsDisabledAndEnabledAgain()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson);
+        scene.Selector.enabled = false;
+        TestScene.Command(scene, "wait 0.1");
+        scene.Selector.enabled = true;
+        TestScene.Command(scene, "dropdown Canvas/ModelDropdown 1");
+
+        Assert.Equal("trainer", scene.Selector.GetCurrentEntry().id);
+    }
 }

@@ -307,6 +307,13 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         }
     }
 
+    private void OnEnable()
+    {
+        // The listener removed in OnDisable is bound again when the component is re-enabled.
+        if (bindDropdownOnStart)
+            BindDropdownListener();
+    }
+
     private void OnDisable()
     {
         UnbindDropdownListener();
