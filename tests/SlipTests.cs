@@ -124,4 +124,28 @@ public class SlipTests
 
         Assert.Equal("trainer", scene.Selector.GetCurrentEntry().id);
     }
+
+    [Fact]
+    public void RuntimeVisualTrimStaysTheSameWhenTheUserSeeksToTheSameTimeAgain()
+    {
+        ReplayScene scene = TestScene.Start(TestScene.SampleJson, s =>
+        {
+            s.Player.useSingleRootHeightCorrection = false;
+            s.Player.useRuntimeVisualTrim = false;
+            s.Player.autoNormalizeReplayStartToTerrain = false;
+            s.Player.playOnStart = false;
+            s.Resolver.runOnStart = false;
+        });
+        // The terrain is moved to 1 m above the model's lowest point at 20 s.
+        scene.Player.SetPlaybackTime(20f);
+        scene.Terrain.terrainHeightM += Clearance(scene) + 1.0;
+        scene.Player.useRuntimeVisualTrim = true;
+
+        scene.Player.SetPlaybackTime(20f);
+        scene.Player.SetPlaybackTime(20f);
+        scene.Player.SetPlaybackTime(20f);
+
+        Assert.Equal(scene.Player.runtimeVisualTargetClearanceM + 1f, scene.Player.RuntimeVisualTrimM, 2);
+        Assert.Equal(scene.Player.runtimeVisualTargetClearanceM, Clearance(scene), 2);
+    }
 }

@@ -3958,7 +3958,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
         for (int i = 0; i < renderers.Length; i++)
         {
             Renderer r = renderers[i];
-            if (r == null || !r.enabled)
+            if (r == null || !r.enabled || !r.gameObject.activeInHierarchy)
             {
                 continue;
             }
@@ -4088,9 +4088,9 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
         if (TryMeasureGroundClearance(out measuredClearance) && IsFinite(measuredClearance))
         {
             float targetClearance = Mathf.Max(0f, runtimeVisualTargetClearanceM);
-            // The trim accumulates from its last value because the measurement already includes
-            // it; e.g. trim 1.0, target 0.2, measured 0.5 gives 0.7.
-            float desiredTrim = _runtimeVisualTrimM + (targetClearance - measuredClearance);
+            // The pose was just set without the trim, so the measurement leaves it out and the trim
+            // is the whole gap to the target; e.g. target 0.2, measured -0.5 gives 0.7.
+            float desiredTrim = targetClearance - measuredClearance;
             desiredTrim = Mathf.Clamp(desiredTrim, 0f, Mathf.Max(0.5f, runtimeVisualTrimMaxM));
 
             if (snap)
@@ -4129,7 +4129,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Includes inactive renderers that are enabled; falls back to pivot height when none has
+    /// Takes enabled renderers on active objects; falls back to pivot height when none has
     /// finite bounds.
     /// </summary>
     private float GetModelBottomWorldY()
@@ -4151,7 +4151,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
         for (int i = 0; i < renderers.Length; i++)
         {
             Renderer r = renderers[i];
-            if (r == null || !r.enabled)
+            if (r == null || !r.enabled || !r.gameObject.activeInHierarchy)
             {
                 continue;
             }
