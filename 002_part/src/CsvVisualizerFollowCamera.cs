@@ -1487,14 +1487,14 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             baseReferenceRot = fallbackRot;
         }
 
-        // With the horizon off, the cockpit view keeps only the level heading, with no pitch or
-        // roll.
+        // With the horizon off, the cockpit view keeps the level heading with no pitch; the roll
+        // shows only as the small pilot bank.
         if (!useAttitudeInPilotView)
         {
             _smoothedPilotAttitudeLocalRotation = baseReferenceRot;
             _smoothedPilotRollDeg = 0f;
             _smoothedPilotPitchDeg = 0f;
-            return baseReferenceRot;
+            return BuildLookRotation(cameraPos, cameraPos + referenceForward, target != null && target.CurrentPoint != null ? target.CurrentPoint.rollDeg : 0f, pilotBankInfluence);
         }
 
         Vector3 look = GetPilotLookLocalOffset();
