@@ -17,10 +17,10 @@ namespace Reinterop
             // null check below skips the Dispose call. A delegate that was combined from several
             // others has, as its Target, the target of the last one in its invocation list, so
             // only that one is reached here.
-            var obj = (((System.Action<CesiumForUnity.CesiumGeoJsonDocument>)ObjectHandleUtility.GetObjectFromHandle(thiz)).Target as ActiontNi2k19__KqyBGbofpB9OHgNativeFunction);
-            if (obj != null)
+            var nativeFunction = ((System.Action<CesiumForUnity.CesiumGeoJsonDocument>)ObjectHandleUtility.GetObjectFromHandle(thiz)).Target as ActiontNi2k19__KqyBGbofpB9OHgNativeFunction;
+            if (nativeFunction != null)
             {
-                obj.Dispose();
+                nativeFunction.Dispose();
             }
         }
 
@@ -60,9 +60,9 @@ namespace Reinterop
         }
 
         /// <summary>
-        /// Equality through the MulticastDelegate operator compares the invocation lists, not
-        /// references. Two separately built delegates with the same target and method therefore
-        /// compare equal. Two null handles also give 1.
+        /// Casting both sides to object makes this a reference comparison. Two separately built
+        /// delegates with the same target and method therefore compare unequal. Two null handles
+        /// give 1.
         /// </summary>
         [AOT.MonoPInvokeCallbackAttribute(typeof(System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality__iYzpyUo7S__gDd8L5jFzrgType))]
         unsafe static byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality__iYzpyUo7S__gDd8L5jFzrg(IntPtr d1, IntPtr d2, IntPtr* reinteropException)
@@ -71,7 +71,7 @@ namespace Reinterop
             {
                 // The result is returned as a byte (1 or 0) rather than a bool, which keeps the
                 // native return type fixed at one byte.
-                var toReturn = (System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d1) == (System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d2);
+                var toReturn = (object)(System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d1) == (object)(System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d2);
                 return toReturn ? (byte)1 : (byte)0;
             }
             catch (System.Exception e)
@@ -84,9 +84,9 @@ namespace Reinterop
         }
 
         /// <summary>
-        /// This overload casts to System.Delegate, so the Delegate equality operator applies in
-        /// place of the MulticastDelegate one. Both are kept so that each native overload has its
-        /// own entry point.
+        /// This overload casts to System.Delegate, so the Delegate equality operator compares by
+        /// value in place of the reference comparison above. Both are kept so that each native
+        /// overload has its own entry point.
         /// </summary>
         [AOT.MonoPInvokeCallbackAttribute(typeof(System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality_a0RmOPC1vpOfulhhfnafBAType))]
         unsafe static byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Equality_a0RmOPC1vpOfulhhfnafBA(IntPtr d1, IntPtr d2, IntPtr* reinteropException)
@@ -104,15 +104,15 @@ namespace Reinterop
         }
 
         /// <summary>
-        /// Inequality is the exact negation of the MulticastDelegate equality above: it is 1 only
-        /// when the invocation lists differ.
+        /// Inequality is the exact negation of the reference equality above: it is 1 whenever
+        /// the two handles hold different delegate objects.
         /// </summary>
         [AOT.MonoPInvokeCallbackAttribute(typeof(System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Inequality__iYzpyUo7S__gDd8L5jFzrgType))]
         unsafe static byte System_ActionA2lFbwI_1jdffaYu1u_OZg_Callop_Inequality__iYzpyUo7S__gDd8L5jFzrg(IntPtr d1, IntPtr d2, IntPtr* reinteropException)
         {
             try
             {
-                var toReturn = (System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d1) != (System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d2);
+                var toReturn = (object)(System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d1) != (object)(System.MulticastDelegate)ObjectHandleUtility.GetObjectFromHandle(d2);
                 return toReturn ? (byte)1 : (byte)0;
             }
             catch (System.Exception e)
@@ -166,10 +166,10 @@ namespace Reinterop
         [AOT.MonoPInvokeCallbackAttribute(typeof(System_ActionA2lFbwI_1jdffaYu1u_OZg_DisposeDelegateType))]
         static void System_ActionA2lFbwI_1jdffaYu1u_OZg_DisposeDelegate(IntPtr thiz)
         {
-            var obj = (((System.Action<UnityEngine.AsyncOperation>)ObjectHandleUtility.GetObjectFromHandle(thiz)).Target as ActionA2lFbwI_1jdffaYu1u_OZgNativeFunction);
-            if (obj != null)
+            var nativeFunction = ((System.Action<UnityEngine.AsyncOperation>)ObjectHandleUtility.GetObjectFromHandle(thiz)).Target as ActionA2lFbwI_1jdffaYu1u_OZgNativeFunction;
+            if (nativeFunction != null)
             {
-                obj.Dispose();
+                nativeFunction.Dispose();
             }
         }
 

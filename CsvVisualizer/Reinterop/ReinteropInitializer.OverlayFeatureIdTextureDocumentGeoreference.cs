@@ -20,7 +20,7 @@ namespace Reinterop
                 // GetComponent returns null when the GameObject has no CesiumPrimitiveFeatures,
                 // and that null is what gets passed to CreateHandle.
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetComponent<CesiumForUnity.CesiumPrimitiveFeatures>();
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -41,7 +41,7 @@ namespace Reinterop
                 // does not resolve to a CesiumGeoJsonDocumentRasterOverlay fails at the inner cast
                 // and is reported as an exception.
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).gameObject;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -56,7 +56,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).transform;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -72,8 +72,7 @@ namespace Reinterop
             {
                 // GetInstanceID is read through UnityEngine.Object. The int crosses by value, so
                 // no handle is created and nothing needs releasing on the native side.
-                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetInstanceID();
-                return /*convert*/ returnValue;
+                return ((UnityEngine.Object)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetInstanceID();
             }
             catch (System.Exception e)
             {
@@ -90,8 +89,7 @@ namespace Reinterop
                 // HideFlags is an enum and crosses by value, using its underlying integer layout.
                 // On failure the caller receives default, which is the enum member with value
                 // zero.
-                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).hideFlags;
-                return /*convert*/ returnValue;
+                return ((UnityEngine.Object)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).hideFlags;
             }
             catch (System.Exception e)
             {
@@ -108,7 +106,7 @@ namespace Reinterop
                 // The name string is wrapped in a new object handle rather than copied into native
                 // memory. The native side reads it through that handle.
                 var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).name;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -146,7 +144,7 @@ namespace Reinterop
                 // hold a System.Collections.IEnumerator, or the cast throws and is reported. The
                 // returned Coroutine is handed back as a new handle.
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).StartCoroutine((System.Collections.IEnumerator)ObjectHandleUtility.GetObjectFromHandle(routine));
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -198,7 +196,7 @@ namespace Reinterop
                 // The access token string goes back to native code wrapped in a handle, exactly
                 // like the other string properties in this region.
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).ionAccessToken;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -214,8 +212,7 @@ namespace Reinterop
             {
                 // The asset ID is a long and is returned directly. On failure the caller sees 0,
                 // which is indistinguishable from a stored 0 unless the exception slot is checked.
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).ionAssetID;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).ionAssetID;
             }
             catch (System.Exception e)
             {
@@ -230,7 +227,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).ionServer;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -248,7 +245,7 @@ namespace Reinterop
                 // decided by the overlay, and the native side gets whatever CreateHandle produces
                 // for that value.
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).document;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -263,7 +260,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).url;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -278,7 +275,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).materialKey;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -309,8 +306,7 @@ namespace Reinterop
             {
                 // The source enum crosses by value. An exception yields the enum's zero value, so
                 // the exception slot must be consulted before trusting it.
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).source;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).source;
             }
             catch (System.Exception e)
             {
@@ -333,7 +329,7 @@ namespace Reinterop
                 // The cast and the property read both happen inside the try. This keeps a bad
                 // handle from leaving a half-written CesiumVectorStyle in *pReturnValue.
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).defaultStyle;
-                *pReturnValue = /*convert*/ returnValue;
+                *pReturnValue = returnValue;
             }
             catch (System.Exception e)
             {
@@ -348,8 +344,7 @@ namespace Reinterop
             {
                 // subTileCacheBytes is a long passed through unchanged. There is no narrowing
                 // here, so large cache sizes survive the boundary intact.
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).subTileCacheBytes;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).subTileCacheBytes;
             }
             catch (System.Exception e)
             {
@@ -365,8 +360,7 @@ namespace Reinterop
             {
                 // A float return has no in-band error value. A failed read gives 0.0f, which only
                 // the exception slot distinguishes from a real zero.
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumScreenSpaceError;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumScreenSpaceError;
             }
             catch (System.Exception e)
             {
@@ -380,8 +374,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumTextureSize;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumTextureSize;
             }
             catch (System.Exception e)
             {
@@ -395,8 +388,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumSimultaneousTileLoads;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).maximumSimultaneousTileLoads;
             }
             catch (System.Exception e)
             {
@@ -410,8 +402,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).mipLevels;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoJsonDocumentRasterOverlay)ObjectHandleUtility.GetObjectFromHandle(thiz)).mipLevels;
             }
             catch (System.Exception e)
             {
@@ -468,7 +459,7 @@ namespace Reinterop
             // Unity's overloaded equality. A component that has been destroyed but is still
             // referenced compares equal to null, so the native side gets IntPtr.Zero rather than a
             // handle into a torn-down object. Changing this to "is null" would drop that check.
-            return obj == null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
+            return obj == null ? System.IntPtr.Zero : obj.NativeImplementation.DangerousGetHandle();
         }
         #endregion
 
@@ -485,7 +476,7 @@ namespace Reinterop
                 // A new managed object is created for each call, and the only reference the native
                 // side holds to it is the handle returned below.
                 var returnValue = new CesiumForUnity.CesiumFeatureIdTexture();
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -499,8 +490,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).featureCount;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).featureCount;
             }
             catch (System.Exception e)
             {
@@ -532,7 +522,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).label;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -559,8 +549,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).nullFeatureId;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).nullFeatureId;
             }
             catch (System.Exception e)
             {
@@ -587,8 +576,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).propertyTableIndex;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).propertyTableIndex;
             }
             catch (System.Exception e)
             {
@@ -615,8 +603,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).status;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumFeatureIdTexture)ObjectHandleUtility.GetObjectFromHandle(thiz)).status;
             }
             catch (System.Exception e)
             {
@@ -650,7 +637,7 @@ namespace Reinterop
             // overloaded equality. A zero result therefore means only that no object sits behind
             // the handle. Do not change it to == without checking what type CesiumFeatureIdTexture
             // derives from.
-            return obj is null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
+            return obj is null ? System.IntPtr.Zero : obj.NativeImplementation.DangerousGetHandle();
         }
         #endregion
 
@@ -686,7 +673,7 @@ namespace Reinterop
             try
             {
                 var returnValue = new CesiumForUnity.CesiumGeoJsonDocument();
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -703,7 +690,7 @@ namespace Reinterop
                 // GetRootObject's result is wrapped in a fresh handle. If it is null, the native
                 // side receives whatever CreateHandle yields for null.
                 var returnValue = ((CesiumForUnity.CesiumGeoJsonDocument)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetRootObject();
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -736,7 +723,7 @@ namespace Reinterop
             // Same rule as the feature ID texture getter: "is null" is a pure reference test.
             // IntPtr.Zero is returned only when the handle resolves to no object, and nothing is
             // reported through an exception pointer.
-            return obj is null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
+            return obj is null ? System.IntPtr.Zero : obj.NativeImplementation.DangerousGetHandle();
         }
         #endregion
 
@@ -749,7 +736,7 @@ namespace Reinterop
                 // The georeference entry points repeat the raster overlay's pattern: the same casts pick
                 // the inherited Unity members, and any failure comes back through reinteropException.
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetComponent<CesiumForUnity.CesiumPrimitiveFeatures>();
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -764,7 +751,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).gameObject;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -779,7 +766,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((UnityEngine.Component)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).transform;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -793,8 +780,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetInstanceID();
-                return /*convert*/ returnValue;
+                return ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).GetInstanceID();
             }
             catch (System.Exception e)
             {
@@ -808,8 +794,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).hideFlags;
-                return /*convert*/ returnValue;
+                return ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).hideFlags;
             }
             catch (System.Exception e)
             {
@@ -824,7 +809,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((UnityEngine.Object)(CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).name;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -854,7 +839,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).StartCoroutine((System.Collections.IEnumerator)ObjectHandleUtility.GetObjectFromHandle(routine));
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -943,8 +928,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originAuthority;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originAuthority;
             }
             catch (System.Exception e)
             {
@@ -958,8 +942,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originPlacement;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).originPlacement;
             }
             catch (System.Exception e)
             {
@@ -974,8 +957,7 @@ namespace Reinterop
             try
             {
                 // The coordinates cross as doubles, so nothing is narrowed on the way out.
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).longitude;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).longitude;
             }
             catch (System.Exception e)
             {
@@ -989,8 +971,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).latitude;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).latitude;
             }
             catch (System.Exception e)
             {
@@ -1004,8 +985,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).height;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).height;
             }
             catch (System.Exception e)
             {
@@ -1019,8 +999,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefX;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefX;
             }
             catch (System.Exception e)
             {
@@ -1034,8 +1013,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefY;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefY;
             }
             catch (System.Exception e)
             {
@@ -1049,8 +1027,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefZ;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefZ;
             }
             catch (System.Exception e)
             {
@@ -1064,8 +1041,7 @@ namespace Reinterop
         {
             try
             {
-                var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).scale;
-                return /*convert*/ returnValue;
+                return ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).scale;
             }
             catch (System.Exception e)
             {
@@ -1080,7 +1056,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ellipsoid;
-                return /*convert*/ ObjectHandleUtility.CreateHandle(returnValue);
+                return ObjectHandleUtility.CreateHandle(returnValue);
             }
             catch (System.Exception e)
             {
@@ -1099,7 +1075,7 @@ namespace Reinterop
             try
             {
                 var returnValue = ((CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz)).ecefToLocalMatrix;
-                *pReturnValue = /*convert*/ returnValue;
+                *pReturnValue = returnValue;
             }
             catch (System.Exception e)
             {
@@ -1113,7 +1089,7 @@ namespace Reinterop
             var obj = (CesiumForUnity.CesiumGeoreference)ObjectHandleUtility.GetObjectFromHandle(thiz);
             // A georeference is a Unity component, so == null also catches a destroyed one, as in
             // the raster overlay's getter.
-            return obj == null ? System.IntPtr.Zero : /*convert*/ obj.NativeImplementation.DangerousGetHandle();
+            return obj == null ? System.IntPtr.Zero : obj.NativeImplementation.DangerousGetHandle();
         }
         #endregion
     }

@@ -1,10 +1,5 @@
 using AOT;
 using System;
-using Unity.Mathematics;
-using UnityEngine;
-using UnityEngine.UIElements;
-
-
 
 namespace Reinterop
 {
@@ -307,8 +302,7 @@ namespace Reinterop
             try
             {
                 var objectFromHandle = (CesiumForUnity.CesiumGeoJsonFeature)ObjectHandleUtility.GetObjectFromHandle(thiz);
-                var returnValue = objectFromHandle.GetIdAsInteger();
-                return returnValue;
+                return objectFromHandle.GetIdAsInteger();
             }
             catch (Exception e)
             {
@@ -345,8 +339,7 @@ namespace Reinterop
             try
             {
                 var objectFromHandle = (CesiumForUnity.CesiumGeoJsonFeature)ObjectHandleUtility.GetObjectFromHandle(thiz);
-                var returnValue = objectFromHandle.GetIdType();
-                return returnValue;
+                return objectFromHandle.GetIdType();
             }
             catch (Exception e)
             {
@@ -365,8 +358,7 @@ namespace Reinterop
                 var objectFromHandle = (CesiumForUnity.CesiumGeoJsonFeature)ObjectHandleUtility.GetObjectFromHandle(thiz);
                 // The property name is resolved from its handle before the lookup. A handle that
                 // is not a String throws before GetNumericProperty runs.
-                var returnValue = objectFromHandle.GetNumericProperty((String)ObjectHandleUtility.GetObjectFromHandle(propertyName));
-                return returnValue;
+                return objectFromHandle.GetNumericProperty((String)ObjectHandleUtility.GetObjectFromHandle(propertyName));
             }
             catch (Exception e)
             {
@@ -687,8 +679,7 @@ namespace Reinterop
             try
             {
                 var objectFromHandle = (CesiumForUnity.CesiumGeoJsonObject)ObjectHandleUtility.GetObjectFromHandle(thiz);
-                var returnValue = objectFromHandle.GetObjectType();
-                return returnValue;
+                return objectFromHandle.GetObjectType();
             }
             catch (Exception e)
             {

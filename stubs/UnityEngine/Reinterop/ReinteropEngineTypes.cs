@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine types that only the Reinterop callbacks name: AsyncOperation,
-// Networking.DownloadHandler, RuntimePlatform, and the UIElements namespace that a callback file imports.
+// Networking.DownloadHandler and RuntimePlatform.
 using System;
 
 namespace UnityEngine
@@ -22,13 +22,5 @@ namespace UnityEngine.Networking
         public virtual void Dispose()
         {
         }
-    }
-}
-
-namespace UnityEngine.UIElements
-{
-    // Only here so that `using UnityEngine.UIElements;` in the callbacks resolves; nothing uses it.
-    public class VisualElement
-    {
     }
 }
