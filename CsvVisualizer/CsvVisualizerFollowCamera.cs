@@ -255,7 +255,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         // Without a replay the FOV still eases back toward its base, but the camera is not moved.
         if (target == null || !target.HasReplay)
         {
-            ApplyGroundAutoZoom(Vector3.zero, false);
+            UpdateFieldOfView(Vector3.zero, false);
             return;
         }
 
@@ -309,14 +309,6 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         Vector3 chasePos;
         Vector3 chaseFocus;
 
-        // Right axis is from world up, so the side offset stays horizontal whatever the pitch.
-        Vector3 rightAxis = Vector3.Cross(Vector3.up, _smoothedPlanarForward);
-        if (!IsFinite(rightAxis) || rightAxis.sqrMagnitude < 0.0001f)
-        {
-            rightAxis = Vector3.right;
-        }
-        rightAxis.Normalize();
-
         // Pilot and rotation use the model pivot when there is one, otherwise the player root.
         Transform referenceTransform = target != null && target.modelPivot != null ? target.modelPivot : (target != null ? target.transform : null);
 
@@ -328,11 +320,10 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         {
             case CameraViewMode.Pilot:
             {
-                Transform pivot = referenceTransform;
                 Vector3 pilotOffsetLocal = GetPilotLocalOffset();
                 Vector3 pilotLookLocal = GetPilotLookLocalOffset();
-                desiredPos = pivot != null ? pivot.TransformPoint(pilotOffsetLocal) : transform.position;
-                desiredFocus = pivot != null ? pivot.TransformPoint(pilotLookLocal) : transform.position + transform.forward * Mathf.Max(1f, pilotLookAhead);
+                desiredPos = referenceTransform != null ? referenceTransform.TransformPoint(pilotOffsetLocal) : transform.position;
+                desiredFocus = referenceTransform != null ? referenceTransform.TransformPoint(pilotLookLocal) : transform.position + transform.forward * Mathf.Max(1f, pilotLookAhead);
                 // With the attitude horizon on, roll comes from the model rotation in
                 // BuildPilotViewRotation, so extra bank would count the roll twice.
                 usedBank = useAttitudeInPilotView ? 0f : pilotBankInfluence;
@@ -379,16 +370,16 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             transform.position = desiredPos;
             _smoothedFocus = desiredFocus;
 
-            Quaternion initRot = currentViewMode == CameraViewMode.Pilot
+            Quaternion snapRotation = currentViewMode == CameraViewMode.Pilot
                 ? BuildPilotViewRotation(referenceTransform, transform.position, _smoothedFocus, true)
                 : BuildLookRotation(transform.position, _smoothedFocus, target.CurrentPoint != null ? target.CurrentPoint.rollDeg : 0f, usedBank);
-            if (IsFinite(initRot))
+            if (IsFinite(snapRotation))
             {
-                transform.rotation = initRot;
+                transform.rotation = snapRotation;
             }
 
             _initialized = true;
-            ApplyGroundAutoZoom(_smoothedFocus, true);
+            UpdateFieldOfView(_smoothedFocus, true);
             UpdatePictureInPictureCamera(chasePos, chaseFocus, targetPos);
             // Returning here skips the SmoothDamp path, so the velocities stay as they were until
             // ResetSmoothingState clears them.
@@ -414,7 +405,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             float rotT = 1f - Mathf.Exp(-rotationSmooth * Time.deltaTime);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, rotT);
         }
-        ApplyGroundAutoZoom(_smoothedFocus, true);
+        UpdateFieldOfView(_smoothedFocus, true);
         UpdatePictureInPictureCamera(chasePos, chaseFocus, targetPos);
     }
 
@@ -518,9 +509,9 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             }
             else
             {
-                AudioListener al = go.GetComponent<AudioListener>();
-                if (al == null) al = go.AddComponent<AudioListener>();
-                al.enabled = false;
+                AudioListener listener = go.GetComponent<AudioListener>();
+                if (listener == null) listener = go.AddComponent<AudioListener>();
+                listener.enabled = false;
             }
         }
 
@@ -850,7 +841,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
     private Vector2 GetEffectiveGroundAnchorHeightOffsetRange()
     {
-        Vector2 baseRange = NormalizeRange(groundAnchorHeightOffsetRange, -250f, 250f);
+        Vector2 baseRange = GroundAnchorHeightOffsetRange;
         if (!ShouldClampGroundViewToReplayZero())
         {
             return baseRange;
@@ -870,7 +861,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
     private Vector2 GetEffectiveGroundEyeHeightRange()
     {
-        Vector2 baseRange = NormalizeRange(groundEyeHeightRange, 0.1f, 35f);
+        Vector2 baseRange = GroundEyeHeightRange;
         if (!ShouldClampGroundViewToReplayZero())
         {
             return baseRange;
@@ -887,7 +878,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
     private Vector2 GetEffectiveGroundCameraVerticalOffsetRange()
     {
-        Vector2 baseRange = NormalizeRange(groundCameraVerticalOffsetRange, -180f, 180f);
+        Vector2 baseRange = GroundCameraVerticalOffsetRange;
         if (!ShouldClampGroundViewToReplayZero())
         {
             return baseRange;
@@ -1095,7 +1086,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         // The anchor height uses only the static range here, since the effective one depends on
         // eye height and vertical offset, which load after it;
         // ApplyDynamicGroundVerticalConstraints tightens all three at the end.
-        groundAnchorHeightOffset = ClampToRange(PlayerPrefs.GetFloat(GroundPrefsPrefix + ".anchorHeight", _defaultGroundAnchorHeightOffset), NormalizeRange(groundAnchorHeightOffsetRange, -250f, 250f));
+        groundAnchorHeightOffset = ClampToRange(PlayerPrefs.GetFloat(GroundPrefsPrefix + ".anchorHeight", _defaultGroundAnchorHeightOffset), GroundAnchorHeightOffsetRange);
         groundEyeHeight = ClampToRange(PlayerPrefs.GetFloat(GroundPrefsPrefix + ".eyeHeight", _defaultGroundEyeHeight), GetEffectiveGroundEyeHeightRange());
         groundLookUpOffset = ClampToRange(PlayerPrefs.GetFloat(GroundPrefsPrefix + ".lookUp", _defaultGroundLookUpOffset), GroundLookUpOffsetRange);
         groundLookAhead = ClampToRange(PlayerPrefs.GetFloat(GroundPrefsPrefix + ".lookAhead", _defaultGroundLookAhead), GroundLookAheadRange);
@@ -1112,7 +1103,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         _initialized = false;
         _positionVelocity = Vector3.zero;
         _focusVelocity = Vector3.zero;
-        _smoothedPilotAttitudeLocalRotation = Quaternion.identity;
+        _smoothedPilotViewRotation = Quaternion.identity;
         _smoothedPilotRollDeg = 0f;
         _smoothedPilotPitchDeg = 0f;
     }
@@ -1201,8 +1192,8 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
         // Scrolling up (positive y) lowers the FOV, which zooms in, unless inverted; e.g. one
         // notch at sensitivity 9 gives -9°.
-        float invert = invertWheelZoom ? 1f : -1f;
-        float fovDelta = scrollY * invert * Mathf.Max(0.1f, wheelZoomSensitivity);
+        float wheelDirection = invertWheelZoom ? 1f : -1f;
+        float fovDelta = scrollY * wheelDirection * Mathf.Max(0.1f, wheelZoomSensitivity);
 
         switch (currentViewMode)
         {
@@ -1247,13 +1238,13 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
     {
         if (Mouse.current != null)
         {
-            float newY = Mouse.current.scroll.ReadValue().y;
-            if (Mathf.Abs(newY) > 0.001f)
+            float deltaY = Mouse.current.scroll.ReadValue().y;
+            if (Mathf.Abs(deltaY) > 0.001f)
             {
                 // Some platforms report wheel deltas in multiples of 120 per notch; values above
                 // 10 are scaled so one notch comes to about 1, e.g. 120 → 1 and 240 → 2.
-                if (Mathf.Abs(newY) > 10f) newY /= 120f;
-                return newY;
+                if (Mathf.Abs(deltaY) > 10f) deltaY /= 120f;
+                return deltaY;
             }
         }
         return 0f;
@@ -1274,7 +1265,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         }
     }
 
-    private void ApplyGroundAutoZoom(Vector3 focusTarget, bool activeTarget)
+    private void UpdateFieldOfView(Vector3 focusTarget, bool hasTarget)
     {
         CacheAttachedCamera();
         if (_attachedCamera == null)
@@ -1284,7 +1275,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
         float baseFov = _defaultFieldOfViewInitialized ? _defaultFieldOfView : Mathf.Clamp(_attachedCamera.fieldOfView, 1f, 179f);
         float desiredFov = baseFov;
-        float activeWheelSmooth = Mathf.Max(0.01f, wheelZoomSmooth);
+        float zoomSmooth = Mathf.Max(0.01f, wheelZoomSmooth);
 
         if (currentViewMode == CameraViewMode.Chase)
         {
@@ -1299,9 +1290,9 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             if (_manualGroundZoomInitialized && enableGroundWheelZoom)
             {
                 desiredFov = Mathf.Clamp(_manualGroundZoomFov, groundRange.x, groundRange.y);
-                activeWheelSmooth = Mathf.Max(0.01f, wheelZoomSmooth);
+                zoomSmooth = Mathf.Max(0.01f, wheelZoomSmooth);
             }
-            else if (enableGroundAutoZoom && activeTarget)
+            else if (enableGroundAutoZoom && hasTarget)
             {
                 float nearDist = Mathf.Max(5f, groundAutoZoomNearDistance);
                 float farDist = Mathf.Max(nearDist + 5f, groundAutoZoomFarDistance);
@@ -1318,7 +1309,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
                 
                 desiredFov = Mathf.Lerp(safeNearFov, safeFarFov, t);
                 desiredFov = Mathf.Clamp(desiredFov, groundRange.x, groundRange.y);
-                activeWheelSmooth = Mathf.Max(0.01f, groundAutoZoomSmooth);
+                zoomSmooth = Mathf.Max(0.01f, groundAutoZoomSmooth);
             }
             else
             {
@@ -1333,7 +1324,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
             currentFov,
             desiredFov,
             ref _fieldOfViewVelocity,
-            1f / activeWheelSmooth
+            1f / zoomSmooth
         );
     }
 
@@ -1491,7 +1482,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
         // shows only as the small pilot bank.
         if (!useAttitudeInPilotView)
         {
-            _smoothedPilotAttitudeLocalRotation = baseReferenceRot;
+            _smoothedPilotViewRotation = baseReferenceRot;
             _smoothedPilotRollDeg = 0f;
             _smoothedPilotPitchDeg = 0f;
             return BuildLookRotation(cameraPos, cameraPos + referenceForward, target != null && target.CurrentPoint != null ? target.CurrentPoint.rollDeg : 0f, pilotBankInfluence);
@@ -1506,18 +1497,18 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
         // The look offset is turned into world space through the model so that its pitch and roll
         // carry into the view.
-        Vector3 localForward = reference.TransformDirection(look);
-        Vector3 localUp = reference.TransformDirection(Vector3.up);
+        Vector3 worldForward = reference.TransformDirection(look);
+        Vector3 worldUp = reference.TransformDirection(Vector3.up);
 
-        if (!IsFinite(localForward) || localForward.sqrMagnitude < 0.0001f) localForward = reference.forward;
-        if (!IsFinite(localUp) || localUp.sqrMagnitude < 0.0001f) localUp = reference.up;
-        if (!IsFinite(localForward) || localForward.sqrMagnitude < 0.0001f) localForward = focusPos - cameraPos;
-        if (!IsFinite(localUp) || localUp.sqrMagnitude < 0.0001f) localUp = Vector3.up;
+        if (!IsFinite(worldForward) || worldForward.sqrMagnitude < 0.0001f) worldForward = reference.forward;
+        if (!IsFinite(worldUp) || worldUp.sqrMagnitude < 0.0001f) worldUp = reference.up;
+        if (!IsFinite(worldForward) || worldForward.sqrMagnitude < 0.0001f) worldForward = focusPos - cameraPos;
+        if (!IsFinite(worldUp) || worldUp.sqrMagnitude < 0.0001f) worldUp = Vector3.up;
 
-        localForward.Normalize();
-        localUp.Normalize();
+        worldForward.Normalize();
+        worldUp.Normalize();
 
-        Quaternion targetRot = Quaternion.LookRotation(localForward, localUp);
+        Quaternion targetRot = Quaternion.LookRotation(worldForward, worldUp);
         if (!IsFinite(targetRot)) targetRot = reference.rotation;
         if (!IsFinite(targetRot)) targetRot = fallbackRot;
 
@@ -1540,28 +1531,28 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
         // Snapping, a reset state or a NaN state takes the target directly so that slerp never
         // starts from identity or an invalid quaternion.
-        if (snap || !_initialized || !IsFinite(_smoothedPilotAttitudeLocalRotation))
+        if (snap || !_initialized || !IsFinite(_smoothedPilotViewRotation))
         {
-            _smoothedPilotAttitudeLocalRotation = targetRot;
+            _smoothedPilotViewRotation = targetRot;
         }
         else
         {
             float attitudeSmooth = Mathf.Max(0.01f, pilotAttitudeSmooth);
             float attitudeT = 1f - Mathf.Exp(-attitudeSmooth * Time.deltaTime);
 
-            _smoothedPilotAttitudeLocalRotation = Quaternion.Slerp(
-                _smoothedPilotAttitudeLocalRotation,
+            _smoothedPilotViewRotation = Quaternion.Slerp(
+                _smoothedPilotViewRotation,
                 targetRot,
                 attitudeT
             );
         }
 
-        if (!IsFinite(_smoothedPilotAttitudeLocalRotation))
+        if (!IsFinite(_smoothedPilotViewRotation))
         {
             return targetRot;
         }
 
-        return _smoothedPilotAttitudeLocalRotation;
+        return _smoothedPilotViewRotation;
     }
 
     /// <summary>
@@ -1981,7 +1972,7 @@ public class CsvVisualizerFollowCamera : MonoBehaviour
 
     private int _mainCameraOriginalCullingMask = -1;
     private readonly List<RendererVisibilityState> _trackedModelRenderers = new List<RendererVisibilityState>();
-    private Quaternion _smoothedPilotAttitudeLocalRotation = Quaternion.identity;
+    private Quaternion _smoothedPilotViewRotation = Quaternion.identity;
 
     private struct RendererVisibilityState
     {
