@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using Unity.Mathematics;
 using UnityEngine;
-using UnityEngine.UI;
 using CesiumForUnity;
 
 public class CsvVisualizerReplayPlayer : MonoBehaviour
@@ -1236,13 +1235,12 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
             CesiumGlobeAnchor anchor = GetComponent<CesiumGlobeAnchor>();
             if (anchor != null)
             {
-                double initialAnchorHeight = computedGeorefHeight;
-                _diagAppliedAnchorHeightM = initialAnchorHeight;
-                _appliedGeoreferenceHeightM = initialAnchorHeight;
+                _diagAppliedAnchorHeightM = computedGeorefHeight;
+                _appliedGeoreferenceHeightM = computedGeorefHeight;
                 anchor.longitudeLatitudeHeight = new double3(
                     _replay.meta.originLongitudeDeg,
                     _replay.meta.originLatitudeDeg,
-                    initialAnchorHeight
+                    computedGeorefHeight
                 );
             }
         }
@@ -1607,12 +1605,12 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
             }
         }
 
-        string fallbackCwd = Path.GetDirectoryName(Application.dataPath) ?? string.Empty;
+        string dataParentFolder = Path.GetDirectoryName(Application.dataPath) ?? string.Empty;
         string[] candidatePaths = new string[]
         {
             Path.Combine(Application.streamingAssetsPath, fallbackJsonFileName),
             Path.Combine(Application.dataPath, "StreamingAssets", fallbackJsonFileName),
-            Path.Combine(fallbackCwd, fallbackJsonFileName)
+            Path.Combine(dataParentFolder, fallbackJsonFileName)
         };
 
         for (int i = 0; i < candidatePaths.Length; i++)
@@ -1722,18 +1720,18 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
             }
         }
 
-        string fallbackCwd = Path.GetDirectoryName(Application.dataPath) ?? string.Empty;
+        string dataParentFolder = Path.GetDirectoryName(Application.dataPath) ?? string.Empty;
         candidatePaths.Add(Path.Combine(Application.streamingAssetsPath, fallbackManeuversFileName));
         candidatePaths.Add(Path.Combine(Application.dataPath, "StreamingAssets", fallbackManeuversFileName));
-        candidatePaths.Add(Path.Combine(fallbackCwd, fallbackManeuversFileName));
+        candidatePaths.Add(Path.Combine(dataParentFolder, fallbackManeuversFileName));
 
         // Paths are de-duplicated case-insensitively because the folder candidates can resolve to
         // the same file.
-        HashSet<string> cleanPaths = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        HashSet<string> seenPaths = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < candidatePaths.Count; i++)
         {
             string path = candidatePaths[i];
-            if (string.IsNullOrWhiteSpace(path) || !cleanPaths.Add(path))
+            if (string.IsNullOrWhiteSpace(path) || !seenPaths.Add(path))
             {
                 continue;
             }
@@ -1763,9 +1761,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
             return jsonText;
         }
 
-        string sanitized = jsonText;
-        sanitized = RemoveTopLevelObjectField(sanitized, "gpsDiagnostics");
-        return sanitized;
+        return RemoveTopLevelObjectField(jsonText, "gpsDiagnostics");
     }
 
     /// <summary>
@@ -2124,13 +2120,12 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
                 return;
             }
 
-            Vector3 fallbackReference = new Vector3(fallbackPoint.xM, fallbackPoint.zM, fallbackPoint.yM);
-            if (!IsFinite(fallbackReference.y))
+            if (!IsFinite(fallbackPoint.zM))
             {
                 return;
             }
 
-            referenceHeightM = fallbackReference.y;
+            referenceHeightM = fallbackPoint.zM;
         }
 
         _stableStartGroundReferenceTimeS = referenceTimeS;
@@ -2751,8 +2746,8 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
 
             if (type.Contains("roll"))
             {
-                float p = Mathf.Clamp01((sampleTime - m.startTimeS) / Mathf.Max(0.0001f, m.endTimeS - m.startTimeS));
-                p = Smooth01(p);
+                float rollProgress = Mathf.Clamp01((sampleTime - m.startTimeS) / Mathf.Max(0.0001f, m.endTimeS - m.startTimeS));
+                rollProgress = Smooth01(rollProgress);
                 int rolls = m.rotations == 0 ? 1 : m.rotations;
                 float dir = GetRollDirection(type);
                 if (invertAerobaticRollDirection)
@@ -2767,7 +2762,7 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
                     dir *= -1f;
                 }
 
-                rollOverlayDeg += dir * deltaRoll * p * influence;
+                rollOverlayDeg += dir * deltaRoll * rollProgress * influence;
                 activeType = string.IsNullOrWhiteSpace(m.label) ? m.type : m.label;
                 found = true;
             }
@@ -2800,14 +2795,12 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
 
             if (sampleTime <= peak)
             {
-                float p1 = Mathf.Clamp01((sampleTime - start) / Mathf.Max(0.0001f, peak - start));
-                return 0.5f * Smooth01(p1);
+                float riseProgress = Mathf.Clamp01((sampleTime - start) / Mathf.Max(0.0001f, peak - start));
+                return 0.5f * Smooth01(riseProgress);
             }
 
-            {
-                float p2 = Mathf.Clamp01((sampleTime - peak) / Mathf.Max(0.0001f, end - peak));
-                return 0.5f + 0.5f * Smooth01(p2);
-            }
+            float fallProgress = Mathf.Clamp01((sampleTime - peak) / Mathf.Max(0.0001f, end - peak));
+            return 0.5f + 0.5f * Smooth01(fallProgress);
         }
 
         if (peak > start && peak < end)
@@ -3921,15 +3914,15 @@ public class CsvVisualizerReplayPlayer : MonoBehaviour
         }
 
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        Transform it = t;
-        while (it != null)
+        Transform current = t;
+        while (current != null)
         {
             if (sb.Length > 0)
             {
                 sb.Insert(0, "/");
             }
-            sb.Insert(0, it.name);
-            it = it.parent;
+            sb.Insert(0, current.name);
+            current = current.parent;
         }
         return sb.ToString();
     }
