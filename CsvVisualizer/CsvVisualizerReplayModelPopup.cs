@@ -296,11 +296,11 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
         _headerButton = _headerRect.gameObject.AddComponent<Button>();
         _headerButton.transition = Selectable.Transition.ColorTint;
         ColorBlock headerColors = _headerButton.colors;
-        headerColors.normalColor = new Color(1f, 1f, 1f, 1f);
+        headerColors.normalColor = Color.white;
         headerColors.highlightedColor = new Color(1f, 1f, 1f, 0.96f);
         headerColors.pressedColor = new Color(0.92f, 0.92f, 0.92f, 0.96f);
-        headerColors.selectedColor = new Color(1f, 1f, 1f, 1f);
-        headerColors.disabledColor = new Color(1f, 1f, 1f, 1f);
+        headerColors.selectedColor = Color.white;
+        headerColors.disabledColor = Color.white;
         headerColors.colorMultiplier = 1f;
         _headerButton.colors = headerColors;
         _headerButton.onClick.AddListener(TogglePopup);
@@ -376,7 +376,7 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
         {
             // A title left empty or set to one of the three default titles is replaced by the
             // translated text. Any custom title is shown as written.
-            if (string.IsNullOrWhiteSpace(modelTitle) || IsKnownTitle(modelTitle, "Modellauswahl", "Model selection", "Selección de modelo"))
+            if (string.IsNullOrWhiteSpace(modelTitle) || IsDefaultTitle(modelTitle, "Modellauswahl", "Model selection", "Selección de modelo"))
             {
                 return TrLocal("hud_model_selection", "Modellauswahl");
             }
@@ -384,7 +384,7 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
             return modelTitle;
         }
 
-        if (string.IsNullOrWhiteSpace(viewTitle) || IsKnownTitle(viewTitle, "Flugansicht", "Flight view", "Vista de vuelo"))
+        if (string.IsNullOrWhiteSpace(viewTitle) || IsDefaultTitle(viewTitle, "Flugansicht", "Flight view", "Vista de vuelo"))
         {
             return TrLocal("hud_flight_view", "Flugansicht");
         }
@@ -599,11 +599,11 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
         row.button = row.rect.gameObject.AddComponent<Button>();
         row.button.transition = Selectable.Transition.ColorTint;
         ColorBlock rowColors = row.button.colors;
-        rowColors.normalColor = new Color(1f, 1f, 1f, 1f);
+        rowColors.normalColor = Color.white;
         rowColors.highlightedColor = new Color(1f, 1f, 1f, 0.98f);
         rowColors.pressedColor = new Color(0.94f, 0.94f, 0.94f, 0.98f);
-        rowColors.selectedColor = new Color(1f, 1f, 1f, 1f);
-        rowColors.disabledColor = new Color(1f, 1f, 1f, 1f);
+        rowColors.selectedColor = Color.white;
+        rowColors.disabledColor = Color.white;
         rowColors.colorMultiplier = 1f;
         row.button.colors = rowColors;
 
@@ -616,12 +616,9 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
         row.label = labelRect.gameObject.AddComponent<TextMeshProUGUI>();
         ConfigureText(row.label, TextAlignmentOptions.Center, textColor, FontStyles.Normal, fontSize);
 
-        // Each listener gets its own copy of the index. Capturing the loop variable would give
-        // every row the value the loop ended with.
-        int capturedIndex = selectableIndex;
         row.button.onClick.AddListener(() =>
         {
-            ApplySelection(capturedIndex);
+            ApplySelection(selectableIndex);
             RefreshVisualState(true);
 
             if (closeOnSelection)
@@ -739,7 +736,7 @@ public class CsvVisualizerReplayModelPopup : MonoBehaviour
     /// The comparison ignores case and surrounding whitespace, so "  model selection " also counts
     /// as a default title.
     /// </summary>
-    private bool IsKnownTitle(string value, string german, string english, string spanish)
+    private bool IsDefaultTitle(string value, string german, string english, string spanish)
     {
         string normalized = (value ?? string.Empty).Trim();
         return string.Equals(normalized, german, System.StringComparison.OrdinalIgnoreCase) ||

@@ -149,10 +149,10 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
     /// always treats the values as changed. Mathf.Approximately with NaN is false, so the root
     /// offset is also pushed once.
     /// </summary>
-    private Vector3 _lastPreviewPosition = new Vector3(float.NaN, float.NaN, float.NaN);
-    private Vector3 _lastPreviewEuler = new Vector3(float.NaN, float.NaN, float.NaN);
-    private Vector3 _lastPreviewScale = new Vector3(float.NaN, float.NaN, float.NaN);
-    private float _lastPreviewReplayRootHeightOffsetM = float.NaN;
+    private Vector3 _lastAppliedVisualOffset = new Vector3(float.NaN, float.NaN, float.NaN);
+    private Vector3 _lastAppliedVisualRotation = new Vector3(float.NaN, float.NaN, float.NaN);
+    private Vector3 _lastAppliedVisualScale = new Vector3(float.NaN, float.NaN, float.NaN);
+    private float _lastAppliedReplayRootHeightOffsetM = float.NaN;
 
     /// <summary>
     /// Aktuell ausgewählter logischer Index innerhalb der nur aktiven Modelle.
@@ -271,12 +271,12 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         Transform instanceTransform = _currentInstance.transform;
 
         bool inspectorChanged =
-            _lastPreviewPosition != entry.visualOffset ||
-            _lastPreviewEuler != entry.visualRotation ||
-            _lastPreviewScale != entry.visualScale;
+            _lastAppliedVisualOffset != entry.visualOffset ||
+            _lastAppliedVisualRotation != entry.visualRotation ||
+            _lastAppliedVisualScale != entry.visualScale;
 
         bool rootOffsetChanged =
-            !Mathf.Approximately(_lastPreviewReplayRootHeightOffsetM, entry.replayRootHeightOffsetM);
+            !Mathf.Approximately(_lastAppliedReplayRootHeightOffsetM, entry.replayRootHeightOffsetM);
 
         // localEulerAngles reads back normalized to the 0..360 range. A configured rotation such
         // as (-90, 0, 0) reads back as (270, 0, 0), so it counts as deviating and is reapplied
@@ -448,8 +448,8 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         // 7 becomes 2.
         selectableIndex = Mathf.Clamp(selectableIndex, 0, _selectableModelIndices.Count - 1);
 
-        int realIndex = _selectableModelIndices[selectableIndex];
-        ReplayAircraftModelEntry entry = availableModels[realIndex];
+        int modelIndex = _selectableModelIndices[selectableIndex];
+        ReplayAircraftModelEntry entry = availableModels[modelIndex];
 
         // The map only holds non-null entries with a prefab, so this guard only triggers if the
         // list changed without a rebuild.
@@ -614,11 +614,11 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         if (_currentSelectableIndex < 0 || _currentSelectableIndex >= _selectableModelIndices.Count)
             return null;
 
-        int realIndex = _selectableModelIndices[_currentSelectableIndex];
-        if (realIndex < 0 || realIndex >= availableModels.Count)
+        int modelIndex = _selectableModelIndices[_currentSelectableIndex];
+        if (modelIndex < 0 || modelIndex >= availableModels.Count)
             return null;
 
-        return availableModels[realIndex];
+        return availableModels[modelIndex];
     }
 
     private void ResolveReplayPlayerReference()
@@ -647,7 +647,7 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
     {
         // The offset is recorded before looking up the replay player. Without a player, LateUpdate
         // then stops seeing a change every frame.
-        _lastPreviewReplayRootHeightOffsetM = entry != null ? entry.replayRootHeightOffsetM : 0f;
+        _lastAppliedReplayRootHeightOffsetM = entry != null ? entry.replayRootHeightOffsetM : 0f;
 
         ResolveReplayPlayerReference();
         if (replayPlayer == null)
@@ -657,7 +657,7 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         // is expected to rebuild anyway. For example, (true, false) rebuilds, while (false, false)
         // from SpawnModel leaves the rebuild to NotifyReplayPlayerModelChangedIfNeeded.
         replayPlayer.SetExternalModelReplayRootHeightOffset(
-            _lastPreviewReplayRootHeightOffsetM,
+            _lastAppliedReplayRootHeightOffsetM,
             rebuildCurrentPose && !refreshModelAlignment);
 
         if (refreshModelAlignment)
@@ -704,12 +704,12 @@ public class CsvVisualizerReplayModelSelector : MonoBehaviour
         instanceTransform.localRotation = Quaternion.Euler(entry.visualRotation);
         instanceTransform.localScale = entry.visualScale;
 
-        _lastPreviewPosition = entry.visualOffset;
-        _lastPreviewEuler = entry.visualRotation;
-        _lastPreviewScale = entry.visualScale;
+        _lastAppliedVisualOffset = entry.visualOffset;
+        _lastAppliedVisualRotation = entry.visualRotation;
+        _lastAppliedVisualScale = entry.visualScale;
         // Records all applied values, so LateUpdate treats them as the new baseline and does not
         // reapply immediately.
-        _lastPreviewReplayRootHeightOffsetM = entry.replayRootHeightOffsetM;
+        _lastAppliedReplayRootHeightOffsetM = entry.replayRootHeightOffsetM;
     }
 
     private void SanitizeSpawnedModelPhysicsIfNeeded()
