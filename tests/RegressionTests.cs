@@ -2,7 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class SlipTests
+/// <summary>
+/// Faults that were mended in the viewer, each through the path where it showed.
+/// </summary>
+public class RegressionTests
 {
     // The model's lowest point above the flat terrain stand-in, in Unity metres.
     private static float Clearance(ReplayScene scene)

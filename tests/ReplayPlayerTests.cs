@@ -7,10 +7,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-8 of the replay player through the scene as examples/ReplayHost builds it, then the rules
-/// they rest on: suggested start, zero height, reception events, overlay direction.
+/// What the replay player does, through the scene as examples/ReplayHost builds it, then the rules
+/// it rests on: suggested start, zero height, reception events, overlay direction.
 /// </summary>
-public class PlayerJobTests
+public class ReplayPlayerTests
 {
     private static readonly Action<ReplayScene> NoResolver = s => s.Resolver.runOnStart = false;
 
@@ -40,7 +40,7 @@ public class PlayerJobTests
     [InlineData("gpsDiagnostics with NaN", "Replay JSON geladen aus Argument", "t=12.03/60.00 playing=True")]
     [InlineData("missing file", "Replay JSON fehlt.", "playing=False")]
     [InlineData("one point", "Replay JSON enthält zu wenige Punkte.", "playing=False")]
-    public void Job1_HostLoadsTheReplayNamedOnItsCommandLine(string input, string expectedLog, string expectedStatus)
+    public void HostLoadsTheReplayNamedOnItsCommandLine(string input, string expectedLog, string expectedStatus)
     {
         string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(dir);
@@ -78,7 +78,7 @@ public class PlayerJobTests
     }
 
     [Fact]
-    public void Job2_PlaybackPausesTogglesSeeksAndLoopsOrStopsAtTheEnd()
+    public void PlaybackPausesTogglesSeeksAndLoopsOrStopsAtTheEnd()
     {
         ReplayScene scene = TestScene.Start(TestScene.SampleJson, NoResolver);
         CsvVisualizerReplayPlayer p = scene.Player;
@@ -120,7 +120,7 @@ public class PlayerJobTests
     }
 
     [Fact]
-    public void Job3_TrackGivesTheRootPositionAndThePivotHeadingPitchAndRoll()
+    public void TrackGivesTheRootPositionAndThePivotHeadingPitchAndRoll()
     {
         CsvVisualizerReplayPlayer p = TestScene.Start(TestScene.SampleJson).Player;
         Transform root = p.transform;
@@ -153,7 +153,7 @@ public class PlayerJobTests
     }
 
     [Fact]
-    public void Job4_ModelBottomIsAlignedAndNormalisedOntoTheTerrainAtTheQuietStart()
+    public void ModelBottomIsAlignedAndNormalisedOntoTheTerrainAtTheQuietStart()
     {
         ReplayScene scene = TestScene.Start(TestScene.SampleJson, NoResolver);
         CsvVisualizerReplayPlayer p = scene.Player;
@@ -172,7 +172,7 @@ public class PlayerJobTests
     [Theory]
     [InlineData("relative", 0.0)] // relative track: origin at height 0 (plus the zero reference, 0 here)
     [InlineData("absolute", 5.0)] // originAltitudeM 425 less the median start altitude 420
-    public void Job5_GeoreferenceAndGlobeAnchorTakeTheOriginFromMeta(string mode, double height)
+    public void GeoreferenceAndGlobeAnchorTakeTheOriginFromMeta(string mode, double height)
     {
         string json = Sample("\"altitudeMode\": \"relative\"", "\"altitudeMode\": \"" + mode + "\"").Replace("\"originAltitudeM\": 420.0", "\"originAltitudeM\": 425.0");
         ReplayScene scene = TestScene.Start(json);
@@ -187,7 +187,7 @@ public class PlayerJobTests
     }
 
     [Fact]
-    public void Job6_ReceptionWarningsStepDismissAndFollowTheThresholds()
+    public void ReceptionWarningsStepDismissAndFollowTheThresholds()
     {
         CsvVisualizerReplayPlayer p = TestScene.Start(TestScene.SampleJson, NoResolver).Player;
         Assert.Equal("Warnungen erkannt: 2", p.ReceptionStatusText);
@@ -220,7 +220,7 @@ public class PlayerJobTests
     }
 
     [Fact]
-    public void Job7_InlineLoopAndSidecarRollTurnTheModel()
+    public void InlineLoopAndSidecarRollTurnTheModel()
     {
         string dir = Application.streamingAssetsPath;
         Directory.CreateDirectory(dir);
@@ -252,7 +252,7 @@ public class PlayerJobTests
     [InlineData("en", "Play", "Warnings detected: 2")]
     [InlineData("es", "Iniciar", "Advertencias detectadas: 2")]
     [InlineData("fr", "Start", "Warnungen erkannt: 2")]
-    public void Job8_LanguageCodeChoosesTheTexts(string code, string play, string status)
+    public void LanguageCodeChoosesTheTexts(string code, string play, string status)
     {
         CsvVisualizerReplayPlayer p = TestScene.Start(Sample("\"languageCode\": \"de\"", "\"languageCode\": \"" + code + "\"")).Player;
 

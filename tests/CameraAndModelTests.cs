@@ -8,10 +8,10 @@ using Xunit;
 using View = CsvVisualizerFollowCamera.CameraViewMode;
 
 /// <summary>
-/// Jobs 9-12 of SCOPE.md (camera, popups, model selection, height resolver) through the scene as
+/// The camera, the popups, the model selection and the height resolver, through the scene as
 /// examples/ReplayHost builds it, then the rules they rest on.
 /// </summary>
-public class CameraAndModelJobTests
+public class CameraAndModelTests
 {
     private const string ModelPopup = "Canvas/ModelPopupRoot/";
     private const string ViewPopup = "Canvas/ViewPopupRoot/";
@@ -20,7 +20,7 @@ public class CameraAndModelJobTests
     // -------- one test per job --------
 
     [Fact]
-    public void Job9_CameraFollowsInEachViewZoomsOnTheWheelAndShowsTheInsetOutsideChase()
+    public void CameraFollowsInEachViewZoomsOnTheWheelAndShowsTheInsetOutsideChase()
     {
         ReplayScene s = TestScene.Start(TestScene.SampleJson);
         CsvVisualizerFollowCamera rig = s.CameraRig;
@@ -59,7 +59,7 @@ public class CameraAndModelJobTests
     }
 
     [Fact]
-    public void Job10_PopupsOpenOnTheirHeaderSelectOnARowAndCloseOnAPressOutside()
+    public void PopupsOpenOnTheirHeaderSelectOnARowAndCloseOnAPressOutside()
     {
         ReplayScene s = TestScene.Start(TestScene.SampleJson);
         Assert.Null(GameObject.Find(ModelPopup + "Panel"));
@@ -85,7 +85,7 @@ public class CameraAndModelJobTests
     }
 
     [Fact]
-    public void Job11_ModelsSwapUnderTheAnchorWithTheirOffsetsAndWithoutPhysics()
+    public void ModelsSwapUnderTheAnchorWithTheirOffsetsAndWithoutPhysics()
     {
         ReplayScene s = TestScene.Start(TestScene.SampleJson);
         Transform anchor = s.Selector.modelAnchor;
@@ -114,7 +114,7 @@ public class CameraAndModelJobTests
     }
 
     [Fact]
-    public void Job12_ResolverPutsTheModelsLowestPoint5cmAboveTheSampledTerrain()
+    public void ResolverPutsTheModelsLowestPoint5cmAboveTheSampledTerrain()
     {
         // The player's own start normalisation and playback are off, so only the resolver moves the replay.
         ReplayScene s = TestScene.Start(TestScene.SampleJson, NoPlayerNormalisation);
